@@ -1,0 +1,37 @@
+using DG.Tweening;
+using Core;
+using Tool;
+using UnityEngine;
+using UnityEngine.UI;
+using ApplicationManager;
+using Logic.Define;
+using Qiniu;
+using STYPE.STYPE_TASKINFO;
+using Gaia;
+using XLua;
+
+namespace Logic
+{
+    public class CourseMap : BaseUIForm
+    {
+        public override void Display()
+        {
+            base.Display();
+        }
+
+        public override void Hiding()
+        {
+            base.Hiding();
+        }
+
+        public override void Redisplay()
+        {
+            base.Redisplay();
+        }
+
+        public override void Freeze()
+        {
+            base.Freeze();
+        }
+    }
+}

@@ -1,0 +1,12 @@
+namespace Logic
+{
+    public class SplishPage : BaseUIForm
+    {
+
+        public override void Display()
+        {
+            base.Display();
+        }
+
+    }
+}

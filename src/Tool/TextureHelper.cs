@@ -1,0 +1,201 @@
+using ApplicationManager;
+using Core;
+using System;
+using System.Globalization;
+using System.IO;
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace Tool
+{
+    public class TextureHelper
+    {
+        public static void GetTexture(string url, float width, float height, Action<Texture2D> Callback, Action<string> ErrorCallback, bool compress = true)
+        {
+            GetTexturePro(url, string.Empty, width, height, Callback, ErrorCallback, compress);
+		}
+
+		public static Texture2D GetTextureFromResource(string path)
+		{
+			return Resources.Load<Texture2D>(path);
+		}
+
+		public static void GetTexturePro(string url, string savepath, float width, float height, Action<Texture2D> Callback, Action<string> ErrorCallback, bool compress = true)
+        {
+            Texture2D tex2 = Singleton<CacheManager>.getSingleton().GetCacheofObject("Texture", url) as Texture2D;
+            if (tex2 != null)
+            {
+                if (Callback != null)
+                {
+                    Callback(tex2);
+                }
+            }
+            else
+            {
+                if (string.IsNullOrEmpty(savepath) || savepath == string.Empty)
+                {
+                    if (string.IsNullOrEmpty(url))
+                    {
+                        LogHelper.LogError("GetTexturePro url is empty", new string[0]);
+                        ErrorCallback("url is null");
+                        return;
+                    }
+                    if (!FileHelper.CheckDirExist(savepath))
+                    {
+                        FileHelper.CreateDirectory(savepath);
+                    }
+                    if (StringConstant.IsDevelopmentEnvironment)
+                    {
+                        savepath = StringConstant.TextureDirPath + "/" + url.GetHashCode();
+                    }
+                    else
+                    {
+                        savepath = StringConstant.TextureDirPath + "/" + url.GetHashCode();
+                    }
+                }
+                Singleton<DownloadManager>.getSingleton().DownloadAndGetFile(url, savepath, null, delegate (byte[] data)
+                {
+                    tex2 = new Texture2D((int)width, (int)height);
+                    tex2.LoadImage(data);
+                    Singleton<CacheManager>.getSingleton().AddCacheofObject("Texture", url, tex2);
+                    if (tex2 != null)
+                    {
+                        if (Callback != null)
+                        {
+                            Callback(tex2);
+                        }
+                    }
+                    else
+                    {
+                        ErrorCallback("Got Texture is Null");
+                    }
+                }, ErrorCallback, 30f, 3);
+            }
+        }
+
+		public static byte[] GetTexturePNGData(Texture2D tex2)
+		{
+			return tex2.EncodeToPNG();
+		}
+
+
+		public static byte[] GetTextureJPGData(Texture2D tex2)
+		{
+			return tex2.EncodeToJPG();
+		}
+
+		public static void ReloadMetrial(MaskableGraphic graphic)
+        {
+            if ((graphic != null) && (graphic.material != null))
+            {
+                Material material;
+                LogHelper.Log("ReloadMetrial name = {0}", new string[] { graphic.material.name });
+                if ((material = Resources.Load("Materials/" + graphic.material.name) as Material) != null)
+                {
+                    graphic.material = material;
+                    graphic.SetAllDirty();
+                }
+            }
+        }
+
+        public static Texture2D LoadByIO(string path, float width, float height, bool compress = true)
+        {
+            if (FileHelper.isFileExists(path))
+            {
+                FileStream stream = new FileStream(path, FileMode.Open, FileAccess.Read);
+                stream.Seek(0L, SeekOrigin.Begin);
+                byte[] data = new byte[stream.Length];
+                stream.Read(data, 0, (int)stream.Length);
+                stream.Close();
+                stream.Dispose();
+                stream = null;
+                Resources.UnloadUnusedAssets();
+                Texture2D texture = new Texture2D((int)width, (int)height);
+                texture = LoadImage(texture, data, compress);
+                data = null;
+                return texture;
+            }
+            LogHelper.LogError("TextureHelper() get texture is null at{0} ", new string[] { path });
+            return null;
+        }
+
+        public static void SaveJPGTexture(Texture2D tex, string filePath)
+        {
+            byte[] bytes = tex.EncodeToJPG();
+            File.WriteAllBytes(filePath, bytes);
+        }
+
+        public static void SavePNGTexture(Texture2D tex, string filePath)
+        {
+            byte[] bytes = tex.EncodeToPNG();
+            File.WriteAllBytes(filePath, bytes);
+        }
+
+        public static Texture Trans2DToTexture(Texture2D tex2D)
+        {
+            return tex2D;
+        }
+
+        public static Sprite LoadSpriteByIO(string path, float width, float height)
+        {
+            Texture2D textureByIO = LoadByIO(path, width, height, true);
+            if (textureByIO != null)
+            {
+                Sprite sprite = Sprite.Create(textureByIO, new Rect(0f, 0f, (float)textureByIO.width, (float)textureByIO.height), new Vector2(0.5f, 0.5f));
+                textureByIO = null;
+                return sprite;
+            }
+            return null;
+        }
+
+        public static Sprite TransTextureToSprite(Texture2D tex)
+        {
+            Sprite sprite = Sprite.Create(tex, new Rect(0f, 0f, (float)tex.width, (float)tex.height), new Vector2(0.5f, 0.5f));
+            return sprite;
+        }
+
+        public static Texture2D GetTextureFrombyteData(byte[] data, float width, float height, bool compress = true)
+        {
+            Texture2D texture = new Texture2D((int)width, (int)height);
+            return LoadImage(texture, data, compress);
+        }
+
+        public static Color HexToColor(string hex)
+        {
+            byte num = byte.Parse(hex.Substring(0, 2), NumberStyles.HexNumber);
+            byte num2 = byte.Parse(hex.Substring(2, 2), NumberStyles.HexNumber);
+            byte num3 = byte.Parse(hex.Substring(4, 2), NumberStyles.HexNumber);
+            byte num4 = (hex.Length > 6) ? byte.Parse(hex.Substring(6, 2), NumberStyles.HexNumber) : byte.Parse("FF", NumberStyles.HexNumber);
+            float r = num / 255f;
+            float g = num2 / 255f;
+            float b = num3 / 255f;
+            float a = num4 / 255f;
+            return new Color(r, g, b, a);
+        }
+
+        public static string ColorToHex(Color color)
+        {
+            int num = Mathf.RoundToInt(color.r * 255f);
+            int num2 = Mathf.RoundToInt(color.g * 255f);
+            int num3 = Mathf.RoundToInt(color.b * 255f);
+            int num4 = Mathf.RoundToInt(color.a * 255f);
+            string str = string.Format("{0:X2}{1:X2}{2:X2}{3:X2}", new object[] { num, num2, num3, num4 });
+            return str;
+        }
+
+        public static Texture2D LoadImage(Texture2D tex, byte[] bytes, bool compressed = true)
+        {
+            if (!tex.LoadImage(bytes))
+            {
+                LogHelper.LogError("LoadImage failed", new string[0]);
+                return null;
+            }
+            if (compressed)
+            {
+                tex.Compress(true);
+                tex.Apply();
+            }
+            return tex;
+        }
+    }
+}

@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using Core;
 using ApplicationManager;
-using ThirdLib.SimpleJson;
 using Tool;
 
 public class PhotoResizePanel : BaseUIForm

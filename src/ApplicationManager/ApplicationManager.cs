@@ -3,23 +3,14 @@ using System;
 using System.IO;
 using System.Collections.Generic;
 using UnityEngine;
+using Core;
+using Tool;
 #endregion
 
 #region Common
-using Custom.Tools;
-using Common.Utils;
-using Common.Data;
-using Common.Event;
-using Common;
-using Common.Global;
-using Common.Manager;
-using Common.Define;
-using Common.Sound;
-using Common.Jsons;
 #endregion
 
 #region ApplicationManager
-using ApplicationManager.Data;
 #endregion
 namespace ApplicationManager
 {
@@ -30,11 +21,6 @@ namespace ApplicationManager
 
         #region Courses to download
         private List<string> Courses_ToDown = new List<string>();
-        #endregion
-
-        #region Courses downloads
-        private Dictionary<string, TextureDownload> _Course_Mobile_Cover_Downloads = new Dictionary<string, TextureDownload>();
-        private Dictionary<string, TextureDownload> _Course_Old_Face = new Dictionary<string, TextureDownload>();
         #endregion
 
         #endregion
@@ -52,15 +38,16 @@ namespace ApplicationManager
 
             for (int i = 0; i < Courses_ToDown.Count; i++)
             {
-                string path =IOUtils.STREAM_COURSECACHE_PATH + Courses_ToDown[i];
+                string path =StringConstant.TextureDirPath + "/" + Courses_ToDown[i];
                 if (File.Exists(path))
                     continue;
 
                 DownloadTextureWithPath(Courses_ToDown[i], (r) =>
                 {
-                    var SaveSuccess = IOUtils.WriteFileWithTexture(path, r);
+                    TextureHelper.SavePNGTexture(r, path);
+                    var SaveSuccess = File.Exists(path);
 
-                    Global.Dispatcher.Send("Dispatcher_On_Course_Cover", SaveSuccess);
+                    Notification.getSingleton().Post("Dispatcher_On_Course_Cover".GetHashCode(), SaveSuccess);
 
                 });
             }
@@ -72,15 +59,7 @@ namespace ApplicationManager
 
         public void DownloadTextureWithPath(string url, Action<Texture2D> callback)
         {
-            if (!_Course_Mobile_Cover_Downloads.ContainsKey(url))
-                _Course_Mobile_Cover_Downloads[url] = new TextureDownload();
-
-            TextureDownload tmpTexture = _Course_Mobile_Cover_Downloads[url];
-
-            tmpTexture.DownloadFromUrl(url, () =>
-            {
-                callback(tmpTexture.TEXTURE);
-            });
+            TextureHelper.GetTexture(url, 0, 0, callback);
         }
 
 

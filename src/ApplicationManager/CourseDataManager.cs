@@ -1,6 +1,6 @@
 using ApplicationManager;
 using Core;
-using HttpWrapper;
+using static ApplicationManager.HttpWrapper;
 using LitJson;
 using System;
 using System.Collections.Generic;
@@ -392,7 +392,7 @@ namespace ApplicationManager
         public static void GetCourseModules(string pid,
            Action<HttpWrapper.HttpMsg> callback, Action<string> errorCallback)
         {
-            Singleton<HttpWrapper.HttpWrapper>.getSingleton().HttpRequestCombineUrl(
+            Singleton<HttpWrapper>.getSingleton().HttpRequestCombineUrl(
                 StringConstant.HTTPRequestString.CourseModuleRequestString.GET_resource(pid),
                 false,
                 true,
@@ -407,7 +407,7 @@ namespace ApplicationManager
         public static void GetNextCourseData(string pid,
             Action<HttpWrapper.HttpMsg> Callback, Action<string> ErrorCallback)
         {
-            Singleton<HttpWrapper.HttpWrapper>.getSingleton().HttpRequestCombineUrl(
+            Singleton<HttpWrapper>.getSingleton().HttpRequestCombineUrl(
                StringConstant.HTTPRequestString.CourseModuleRequestString.GET_nextclass(pid),
                false,
                true,
@@ -422,7 +422,7 @@ namespace ApplicationManager
         public static void CourseClassHow(string cid, string pid,
            Action<HttpWrapper.HttpMsg> callback, Action<string> errorcallback)
         {
-            Singleton<HttpWrapper.HttpWrapper>.getSingleton().HttpRequestCombineUrl(
+            Singleton<HttpWrapper>.getSingleton().HttpRequestCombineUrl(
                  StringConstant.HTTPRequestString.CourseModuleRequestString.GET_classshow(cid, pid),
                  false,
                  true,
@@ -441,7 +441,7 @@ namespace ApplicationManager
             postcontent.Add("cid", cid);
             postcontent.Add("pid", pid);
 
-            Singleton<HttpWrapper.HttpWrapper>.getSingleton().HttpRequestCombineUrl(
+            Singleton<HttpWrapper>.getSingleton().HttpRequestCombineUrl(
                  StringConstant.HTTPRequestString.CourseObservePostString.POST_start,
                  true,
                  true,
@@ -459,7 +459,7 @@ namespace ApplicationManager
             postcontent.Add("uid", Singleton<LoginUserManager>.getSingleton().GetUserAccount());
             postcontent.Add("cid", cid);
 
-            Singleton<HttpWrapper.HttpWrapper>.getSingleton().HttpRequestCombineUrl(
+            Singleton<HttpWrapper>.getSingleton().HttpRequestCombineUrl(
                  StringConstant.HTTPRequestString.CourseObservePostString.POST_finish,
                  true,
                  true,
@@ -481,7 +481,7 @@ namespace ApplicationManager
             postcontnent.Add("type", type.ToString());
             postcontnent.Add("step", step.ToString());
             Tool.LogHelper.Log("____CourseRecordPoststep:" + step);
-            Singleton<HttpWrapper.HttpWrapper>.getSingleton().HttpRequestCombineUrl(
+            Singleton<HttpWrapper>.getSingleton().HttpRequestCombineUrl(
                 StringConstant.HTTPRequestString.CourseObservePostString.POST_process,
                 true,
                 true,
@@ -503,7 +503,7 @@ namespace ApplicationManager
             postcontnent.Add("name", name.ToString());
             postcontnent.Add("select", select.ToString());
             postcontnent.Add("result", result.ToString());
-            Singleton<HttpWrapper.HttpWrapper>.getSingleton().HttpRequestCombineUrl(
+            Singleton<HttpWrapper>.getSingleton().HttpRequestCombineUrl(
                 StringConstant.HTTPRequestString.CourseObservePostString.POST_videoInteract,
                 true,
                 true,
@@ -523,7 +523,7 @@ namespace ApplicationManager
             postcontnent.Add("pid", pid.ToString());
             postcontnent.Add("step", step.ToString());
             postcontnent.Add("result", result.ToString());
-            Singleton<HttpWrapper.HttpWrapper>.getSingleton().HttpRequestCombineUrl(
+            Singleton<HttpWrapper>.getSingleton().HttpRequestCombineUrl(
                 StringConstant.HTTPRequestString.CourseObservePostString.POST_labInteract,
                 true,
                 true,
@@ -547,7 +547,7 @@ namespace ApplicationManager
             postcontnent.Add("total", total.ToString());
             postcontnent.Add("answer_time", answerTime.ToString());
             postcontnent.Add("rank", rank.ToString());
-            Singleton<HttpWrapper.HttpWrapper>.getSingleton().HttpRequestCombineUrl(
+            Singleton<HttpWrapper>.getSingleton().HttpRequestCombineUrl(
                 StringConstant.HTTPRequestString.CourseObservePostString.POST_matchInteract,
                 true,
                 true,
@@ -567,7 +567,7 @@ namespace ApplicationManager
             postcontnent.Add("pid", pid.ToString());
             postcontnent.Add("type", type.ToString());
             postcontnent.Add("timing", timing.ToString());
-            Singleton<HttpWrapper.HttpWrapper>.getSingleton().HttpRequestCombineUrl(
+            Singleton<HttpWrapper>.getSingleton().HttpRequestCombineUrl(
                 StringConstant.HTTPRequestString.CourseObservePostString.POST_abProcess,
                 true,
                 true,
@@ -587,7 +587,7 @@ namespace ApplicationManager
             postcontnent.Add("videoId", videoId);
             postcontnent.Add("packageId", packageId);
             postcontnent.Add("type", type.ToString());
-            Singleton<HttpWrapper.HttpWrapper>.getSingleton().HttpRequestCombineUrl(
+            Singleton<HttpWrapper>.getSingleton().HttpRequestCombineUrl(
                 StringConstant.HTTPRequestString.CourseObservePostString.POST_videoProcess,
                 true,
                 true,
@@ -605,7 +605,7 @@ namespace ApplicationManager
             postcontnent.Add("uid", Singleton<LoginUserManager>.getSingleton().GetUserAccount());
             postcontnent.Add("videoId", videoId);
             postcontnent.Add("packageId", packageId);
-            Singleton<HttpWrapper.HttpWrapper>.getSingleton().HttpRequestCombineUrl(
+            Singleton<HttpWrapper>.getSingleton().HttpRequestCombineUrl(
                 StringConstant.HTTPRequestString.CourseObservePostString.POST_videoScreen,
                 true,
                 true,
@@ -619,7 +619,7 @@ namespace ApplicationManager
 
         private static void HomeCourseListDataGetMethod(string suburl, Action<HttpWrapper.HttpMsg> callback, Action<string> errorCallback)
         {
-            Singleton<HttpWrapper.HttpWrapper>.getSingleton().HttpRequestCombineUrl(
+            Singleton<HttpWrapper>.getSingleton().HttpRequestCombineUrl(
                 suburl,
                 false,
                 true,
@@ -644,7 +644,7 @@ namespace ApplicationManager
         }
         public static void GetMyCoursePackageDatas(Action<HttpWrapper.HttpMsg> callback, Action<string> errorCallback)
         {
-            Singleton<HttpWrapper.HttpWrapper>.getSingleton().HttpRequestCombineUrl(
+            Singleton<HttpWrapper>.getSingleton().HttpRequestCombineUrl(
                 StringConstant.HTTPRequestString.CourseListDataRequestString.GET_myCourses(),
                 false,
                 true,

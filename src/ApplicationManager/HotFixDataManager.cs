@@ -26,7 +26,7 @@ namespace ApplicationManager
         /// <summary>
         /// //获取热更版本号
         /// </summary>
-        public static void GetHotfixVersion(Action<ApplicationManager.HttpWrapper.HttpMsg> Callback, Action<string> ErrorCallback)
+        public static void GetHotfixVersion(Action<HttpWrapper.HttpMsg> Callback, Action<string> ErrorCallback)
         {
             //拉取请求热更版本号
             Singleton<HttpWrapper>.getSingleton().HttpRequestCombineUrl(StringConstant.HTTPRequestString.UserInfoRequestString.GET_version, false, true, Callback, ErrorCallback);
@@ -35,7 +35,7 @@ namespace ApplicationManager
          /// <summary>
          /// //获取主课程资源版本号
          /// </summary>
-        public static void GetMainCourseHotFix(Action<ApplicationManager.HttpWrapper.HttpMsg> callback, Action<string> errorCallback, string packageType, string productType)
+        public static void GetMainCourseHotFix(Action<HttpWrapper.HttpMsg> callback, Action<string> errorCallback, string packageType, string productType)
         {
             //拉取请求主课程资源版本号
             Singleton<HttpWrapper>.getSingleton().HttpRequestCombineUrl(StringConstant.HTTPRequestString.CourseModuleRequestString.GET_courseVersion, false, true, callback, errorCallback, new Dictionary<string, string>() { { "packageType", packageType }, { "productType", productType } });
@@ -44,7 +44,7 @@ namespace ApplicationManager
         /// <summary>
         /// 根据热更Key获取对应资源信息只包换视频和ppt资源信息
         /// </summary>
-        public static void GetHotFixByKey(string key, Action<ApplicationManager.HttpWrapper.HttpMsg> callback, Action<string> errorCallback, bool needToken)
+        public static void GetHotFixByKey(string key, Action<HttpWrapper.HttpMsg> callback, Action<string> errorCallback, bool needToken)
         {
             if (needToken)
             {
@@ -65,7 +65,7 @@ namespace ApplicationManager
         }
 
         //根据热更Key获取对应资源信息只包换视频和ppt资源信息
-        public static void GetSubResByKey(string key, Action<ApplicationManager.HttpWrapper.HttpMsg> callback, Action<string> errorCallback)
+        public static void GetSubResByKey(string key, Action<HttpWrapper.HttpMsg> callback, Action<string> errorCallback)
         {
             Singleton<HttpWrapper>.getSingleton().HttpRequestCombineUrl(StringConstant.HTTPRequestString.HotfixDataRequestString.GET_courseResource(key), false, true, callback, errorCallback);
         }

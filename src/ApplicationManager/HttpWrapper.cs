@@ -162,9 +162,9 @@ namespace ApplicationManager
             HttpRequestRetunMsg(url, post, needToken, callback, errorCallback, null, retry, args == null ? null : args.argsDic);
         }
 
-        public void HttpRequestCombineUrl(string url, bool post, bool needToken,Action<HttpMsg> Callback, Action<string> ErrorCallback, Dictionary<string, string> fileds,int retry, Dictionary<string, object> binarys = null)
+        public void HttpRequestCombineUrl(string url, bool post, bool needToken,Action<HttpMsg> Callback, Action<string> ErrorCallback, Dictionary<string, string> fileds = null, int errorCount = 3, Dictionary<string, object> binarys = null)
         {
-            HttpRequestRetunMsg(CombineUrl(url), post, needToken, Callback, ErrorCallback, fileds, retry, binarys);
+            HttpRequestRetunMsg(CombineUrl(url), post, needToken, Callback, ErrorCallback, fileds, errorCount, binarys);
         }
         private void HttpRequestRetunMsg(string url, bool post, bool needToken, Action<HttpMsg> Callback, Action<string> ErrorCallback, Dictionary<string, string> fileds, int retry, Dictionary<string, object> binarys = null)
         {

@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 using Core;
 using Tool;
-using HttpWrapper;
+using static ApplicationManager.HttpWrapper;
 using System.Collections.Generic;
 
 namespace ApplicationManager

@@ -1,9 +1,9 @@
 using UnityEngine;
 using Core;
-using UserDataManager;
+using static ApplicationManager.UserDataManager;
 using System;
 using Tool;
-using HttpWrapper;
+using static ApplicationManager.HttpWrapper;
 
 namespace ApplicationManager
 {

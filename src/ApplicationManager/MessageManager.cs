@@ -6,6 +6,11 @@ namespace ApplicationManager
 
     public class MessageManager : Singleton<MessageManager>
     {
+        public class MessageStyle
+        {
+            public const int MiddleButton = 1;
+        }
+
         public void ShowToast(string msg, float duration = 2, bool needRotate = false)
         {
             GlobalToastPage page = (GlobalToastPage)UIManager.GetInstance().ShowAndGetUIForm(UIConstant.GlobalToastPage);

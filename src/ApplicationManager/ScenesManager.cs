@@ -1,6 +1,6 @@
 namespace ApplicationManager
 {
-    using CourseDataManager;
+    using static CourseDataManager;
     using Core;
     using Logic;
     using System;

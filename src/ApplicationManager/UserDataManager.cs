@@ -1,11 +1,10 @@
 using Core;
-using HttpWrapper;
+using static ApplicationManager.HttpWrapper;
 using LitJson;
 using System;
 using System.Collections.Generic;
 using System.Text;
 using Tool;
-using UI;
 using UnityEngine;
 
 namespace ApplicationManager
@@ -552,7 +551,7 @@ namespace ApplicationManager
         /// <param name="errorCallback"></param>
         public static void GetUserInfo(Action<HttpMsg> callback, Action<string> errorCallback)
         {
-            Singleton<HttpWrapper.HttpWrapper>.getSingleton().HttpRequestCombineUrl(
+            Singleton<HttpWrapper>.getSingleton().HttpRequestCombineUrl(
                 StringConstant.HTTPRequestString.UserInfoRequestString.GET_getInfo,
                 false, true, callback, errorCallback, null, errorCount: 1);
         }
@@ -569,7 +568,7 @@ namespace ApplicationManager
             content.Add("deviceType", DeviceHelper.CheckDeviceisPad() ? "pad" : "phone");
             content.Add("deviceInfo", SystemInfo.deviceModel);
             content.Add("deviceVersion", SystemInfo.operatingSystem);
-            Singleton<HttpWrapper.HttpWrapper>.getSingleton().HttpRequestCombineUrl(
+            Singleton<HttpWrapper>.getSingleton().HttpRequestCombineUrl(
                 StringConstant.HTTPRequestString.UserInfoRequestString.POST_device,
                 true, true, null, null, content, errorCount: 1);
         }
@@ -582,7 +581,7 @@ namespace ApplicationManager
             Dictionary<string, string> content = new Dictionary<string, string>();
             content.Add("uid", GetUserAccount());
             content.Add("phone", GetUserMobile());
-            Singleton<HttpWrapper.HttpWrapper>.getSingleton().HttpRequestCombineUrl(
+            Singleton<HttpWrapper>.getSingleton().HttpRequestCombineUrl(
                 StringConstant.HTTPRequestString.UserInfoRequestString.POST_hours,
                 true, true, null, null, content, errorCount: 3);
         }
@@ -600,7 +599,7 @@ namespace ApplicationManager
             content.Add("country", Core.Singleton<LoginUserManager>.getSingleton().User.Country);
             content.Add("province", Core.Singleton<LoginUserManager>.getSingleton().User.Province);
             content.Add("city", Core.Singleton<LoginUserManager>.getSingleton().User.City);
-            Singleton<HttpWrapper.HttpWrapper>.getSingleton().HttpRequestCombineUrl(
+            Singleton<HttpWrapper>.getSingleton().HttpRequestCombineUrl(
                 StringConstant.HTTPRequestString.UserCenterRequestString.POST_update,
                 true, true, null, null, content, errorCount: 3);
         }
@@ -612,7 +611,7 @@ namespace ApplicationManager
         /// <param name="ErrorCallback"></param>
         public static void GetBasicUserInfo(Action<HttpMsg> Callback, Action<string> ErrorCallback)
         {
-            Singleton<HttpWrapper.HttpWrapper>.getSingleton().HttpRequestCombineUrl(
+            Singleton<HttpWrapper>.getSingleton().HttpRequestCombineUrl(
                 StringConstant.HTTPRequestString.UserCenterRequestString.GET_detail,
                 false, true, Callback, ErrorCallback, null, errorCount: 3);
         }
@@ -684,7 +683,7 @@ namespace ApplicationManager
             {
                 return false;
             }
-            var timespan = Singleton<HttpWrapper.HttpWrapper>.getSingleton().LastTimeSpan - GetLastTime();
+            var timespan = Singleton<HttpWrapper>.getSingleton().LastTimeSpan - GetLastTime();
             return timespan.TotalDays > ExpiryDays;
         }
         #endregion
@@ -883,7 +882,7 @@ namespace ApplicationManager
         {
             Dictionary<string, string> content = new Dictionary<string, string>();
             content.Add("uid", Singleton<LoginUserManager>.getSingleton().GetUserAccount());
-            Singleton<HttpWrapper.HttpWrapper>.getSingleton().HttpRequestCombineUrl(
+            Singleton<HttpWrapper>.getSingleton().HttpRequestCombineUrl(
                 StringConstant.HTTPRequestString.HomepageRequestString.POST_first,
                 true, true, callback, errCallback, content, errorCount: 3);
         }
@@ -894,7 +893,7 @@ namespace ApplicationManager
         /// <param name="callback"></param>
         public static void UserPopUp(Action<HttpMsg> callback, Action<string> errCallback)
         {
-            Singleton<HttpWrapper.HttpWrapper>.getSingleton().HttpRequestCombineUrl(
+            Singleton<HttpWrapper>.getSingleton().HttpRequestCombineUrl(
                 StringConstant.HTTPRequestString.HomepageRequestString.GET_popup,
                 false, true, callback, errCallback, null, errorCount: 3);
         }
@@ -904,7 +903,7 @@ namespace ApplicationManager
         /// </summary>
         public static void UserForce(Action<HttpMsg> callback, Action<string> errCallback)
         {
-            Singleton<HttpWrapper.HttpWrapper>.getSingleton().HttpRequestCombineUrl(
+            Singleton<HttpWrapper>.getSingleton().HttpRequestCombineUrl(
                 StringConstant.HTTPRequestString.HomepageRequestString.GET_force,
                 false, true, callback, errCallback, null, errorCount: 3);
         }
@@ -923,14 +922,14 @@ namespace ApplicationManager
             content.Add("packageId", packageId.ToString());
             content.Add("trans", trans);
             content.Add("price", price);
-            Singleton<HttpWrapper.HttpWrapper>.getSingleton().HttpRequestCombineUrl(
+            Singleton<HttpWrapper>.getSingleton().HttpRequestCombineUrl(
                 StringConstant.HTTPRequestString.TrialLoginString.POST_applehours,
                 true, true, Callback, null, content, errorCount: -1);
         }
 
         public static void CheckHasBuy(string packageId,Action<HttpMsg> callback, Action<string> errorCallback)
         {
-            Singleton<HttpWrapper.HttpWrapper>.getSingleton().HttpRequestCombineUrl(StringConstant.HTTPRequestString.TrialLoginString.GET_hasbuy(packageId), false, true, callback, errorCallback, null, errorCount: 0);
+            Singleton<HttpWrapper>.getSingleton().HttpRequestCombineUrl(StringConstant.HTTPRequestString.TrialLoginString.GET_hasbuy(packageId), false, true, callback, errorCallback, null, errorCount: 0);
         }
     }
 }

@@ -1,5 +1,4 @@
 using DG.Tweening;
-using Logic.GameHomePage;
 using System;
 using System.Collections.Generic;
 using Tool;

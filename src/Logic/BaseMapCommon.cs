@@ -8,8 +8,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using Logic;
 using XLua;
-using Logic.Define;
-
 namespace Logic
 {
     public class BaseMapCommon : BaseUIForm

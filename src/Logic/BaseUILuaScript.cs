@@ -1,31 +1,19 @@
 using System;
 using XLua;
 using ApplicationManager;
-
-using ApplicationManager.Utility;
-using TMPro;
-using Coffee.UIEffects;
 using UnityEngine;
 using UnityEngine.UI;
-using UnityEngine.CoffeeUI;
 using DG.Tweening;
 using Core;
-using Moonlight.UI;
 using UnityEngine.Events;
-using EventID = MessageManager.EventID;
 using UnityEngine.EventSystems;
 using UnityCamera = UnityEngine.Camera;
 using Object = UnityEngine.Object;
 using Vector2 = UnityEngine.Vector2;
 using Vector3 = UnityEngine.Vector3;
 using Image = UnityEngine.UI.Image;
-using ContentCore;
 using Action = System.Action;
-using UnityEngine.Purchasing.Security;
-using CustomEvent;
-using ManagerCore;
-using CourseDataManager;
-using AudioForVideo;
+using static ApplicationManager.CourseDataManager;
 namespace Logic
 {
     //lua的基类不能重写

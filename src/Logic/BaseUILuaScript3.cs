@@ -5,7 +5,6 @@ using Vector2 = UnityEngine.Vector2;
 using Vector3 = UnityEngine.Vector3;
 using Image = UnityEngine.UI.Image;
 using Action = System.Action;
-using UnityEngine.Purchasing.Security;
 namespace Logic
 {
 

@@ -2,7 +2,6 @@ using DG.Tweening;
 using Tool;
 using UnityEngine;
 using UnityEngine.UI;
-using Logic.Define;
 using Core;
 using XLua;
 

@@ -1,5 +1,4 @@
 using DG.Tweening;
-using STYPE.STYPE_CLIENT;
 using UnityEngine.UI;
 using XLua;
 using System;

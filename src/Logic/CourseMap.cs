@@ -4,10 +4,7 @@ using Tool;
 using UnityEngine;
 using UnityEngine.UI;
 using ApplicationManager;
-using Logic.Define;
 using Qiniu;
-using STYPE.STYPE_TASKINFO;
-using Gaia;
 using XLua;
 
 namespace Logic

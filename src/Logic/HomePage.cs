@@ -1,9 +1,8 @@
 using System;
 using System.Collections.Generic;
 using ApplicationManager;
-using ApplicationManager.HttpWrapper;
+using static ApplicationManager.HttpWrapper;
 using Core;
-using JetBrains.Annotations;
 using Tool;
 using UnityEngine;
 using UnityEngine.UI;

@@ -4,15 +4,10 @@ using UnityEngine;
 using UnityEngine.UI;
 using ApplicationManager;
 using Logic;
-using STYPE.STYPE_TASKINFO;
-using Logic.Define;
-using Gaia;
 using UnityEngine.Video;
 using UnityEngine.SceneManagement;
 using XLua;
 using File = System.IO.File;
-using AppConst = Logic.AppConst;
-
 namespace Logic
 {
     public class ScienceMap : BaseMapCommon

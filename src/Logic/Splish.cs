@@ -5,7 +5,6 @@ using ApplicationManager;
 using Tool;
 using DG.Tweening;
 using UnityEngine;
-using UnityEngine.Assertions;
 
 namespace Logic
 {

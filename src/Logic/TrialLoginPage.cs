@@ -3,7 +3,6 @@ using Core;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.Events;
-using TcpClientImplementation.Contract;
 using Tool;
 
 namespace Logic

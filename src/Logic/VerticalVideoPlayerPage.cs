@@ -1,4 +1,4 @@
-using ApplicationManager.CourseDataManager.VideoCourseDatas;
+using static ApplicationManager.CourseDataManager.VideoCourseDatas;
 using Core;
 using System.Collections;
 using Tool;

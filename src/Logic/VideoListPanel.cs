@@ -1,7 +1,7 @@
 using Core;
 using Tool;
 using ApplicationManager;
-using ApplicationManager.HttpWrapper;
+using static ApplicationManager.HttpWrapper;
 using UnityEngine;
 using UnityEngine.UI;
 using System;

@@ -2,10 +2,8 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using ApplicationManager;
-using OpenPlatform;
 using UnityEngine;
 using Core;
-using OpenPlatform.SendInfo;
 using UnityEngine.Networking;
 
 namespace Tool

@@ -10,7 +10,7 @@ namespace Tool
 {
     public class TextureHelper
     {
-        public static void GetTexture(string url, float width, float height, Action<Texture2D> Callback, Action<string> ErrorCallback, bool compress = true)
+        public static void GetTexture(string url, float width, float height, Action<Texture2D> Callback, Action<string> ErrorCallback = null, bool compress = true)
         {
             GetTexturePro(url, string.Empty, width, height, Callback, ErrorCallback, compress);
 		}

@@ -1,0 +1,121 @@
+using System;
+using System.Collections.Concurrent;
+using System.Globalization;
+using System.Threading;
+using ApplicationManager;
+using com.mob.mobpush;
+using Logic;
+using UnityEngine;
+
+/// <summary>
+/// Unity's part in the example: builds the scene and runs the player loop,
+/// with the console as screen and touch. One command a line on standard input:
+///   click PATH | type PATH TEXT | toggle PATH | drag PATH DX DY | key KEYCODE
+///   pause true|false | contact A B | web URL (a page's uniwebview:// message) | wait SECONDS | screen | quit
+/// The screen is printed after each command, once it has settled.
+/// </summary>
+public static class Host
+{
+    /// <summary>
+    /// The scene: Splish, and the MobPush object that the scene carries.
+    /// </summary>
+    public static void BuildScene()
+    {
+        GameObject push = new GameObject("MobPushManager");
+        push.AddComponent<MobPush>();
+        push.AddComponent<MobPushManager>().Init();
+        new GameObject("Splish").AddComponent<Splish>();
+    }
+
+    public static void Main(string[] args)
+    {
+        ConcurrentQueue<string> commands = new ConcurrentQueue<string>();
+        bool inputClosed = false;
+        new Thread(() =>
+        {
+            string line;
+            while ((line = Console.ReadLine()) != null)
+            {
+                commands.Enqueue(line);
+            }
+            inputClosed = true;
+        }) { IsBackground = true }.Start();
+
+        BuildScene();
+        PrintSettled();
+        while (true)
+        {
+            string command;
+            if (!commands.TryDequeue(out command))
+            {
+                if (inputClosed)
+                {
+                    return;
+                }
+                Player.Frame();
+                Thread.Sleep(15);
+                continue;
+            }
+            if (command.Trim() == "quit")
+            {
+                return;
+            }
+            try
+            {
+                Run(command.Trim());
+            }
+            catch (Exception e)
+            {
+                Console.WriteLine("! " + e.Message);
+            }
+            PrintSettled();
+        }
+    }
+
+    private static void Run(string command)
+    {
+        string[] parts = command.Split(' ', 2);
+        string rest = parts.Length > 1 ? parts[1] : string.Empty;
+        string[] words = rest.Split(' ');
+        switch (parts[0])
+        {
+            case "click": Player.Click(rest); break;
+            case "type": Player.Type(words[0], rest.Substring(words[0].Length).Trim()); break;
+            case "toggle": Player.Toggle(rest); break;
+            case "drag": Player.Drag(words[0], Number(words[1]), Number(words[2])); break;
+            case "key": Player.Key((KeyCode)Enum.Parse(typeof(KeyCode), rest, true)); break;
+            case "pause": Player.Pause(bool.Parse(rest)); break;
+            case "contact": Player.Contact(words[0], words[1]); break;
+            case "web": UniWebView.SendMessageFromPage(rest); break;
+            case "wait": float end = Time.realtimeSinceStartup + Number(rest); Player.RunUntil(() => Time.realtimeSinceStartup >= end, Number(rest) + 1); break;
+            case "screen": case "": break;
+            default: throw new ArgumentException("unknown command " + parts[0]);
+        }
+    }
+
+    private static float Number(string text)
+    {
+        return float.Parse(text, CultureInfo.InvariantCulture);
+    }
+
+    /// <summary>
+    /// Runs frames until the screen has not changed for half a second (at most ten seconds), then prints it.
+    /// </summary>
+    private static void PrintSettled()
+    {
+        string screen = Player.Screen();
+        float changed = Time.realtimeSinceStartup;
+        Player.RunUntil(() =>
+        {
+            string now = Player.Screen();
+            if (now != screen)
+            {
+                screen = now;
+                changed = Time.realtimeSinceStartup;
+            }
+            return Time.realtimeSinceStartup - changed > 0.5f;
+        }, 10);
+        Console.WriteLine("----");
+        Console.WriteLine(Player.Screen());
+    }
+}

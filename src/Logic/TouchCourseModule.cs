@@ -1,0 +1,87 @@
+using System;
+using ApplicationManager;
+using Tool;
+using static ApplicationManager.CourseDataManager;
+
+namespace Logic
+{
+    /// <summary>
+    /// 课程模块 资源下载、预加载、执行、结束与释放
+    /// 模块资源是ab包,执行时运行其中的lua
+    /// </summary>
+    public class TouchCourseModule
+    {
+        public float _DownloadProcess;
+        public CourseModule _CourseModuleData;
+
+        public TouchCourseModule(CourseModule module)
+        {
+            _CourseModuleData = module;
+        }
+
+        private string AbKey
+        {
+            get { return "CourseModule_" + _CourseModuleData.id; }
+        }
+
+        private bool HasRes
+        {
+            get { return !string.IsNullOrEmpty(_CourseModuleData.ResUrl); }
+        }
+
+        /// <summary>
+        /// 下载模块资源
+        /// </summary>
+        public void Download(Action finishCallback, Action<float> processCallback, Action<string> errorCallback)
+        {
+            if (!HasRes)
+            {
+                _DownloadProcess = 1;
+                processCallback?.Invoke(1);
+                finishCallback?.Invoke();
+                return;
+            }
+            DownloadManager.getSingleton().DownloadFileByKey(AbKey, _CourseModuleData.ResUrl, HotFixDataManager.CourseResourceSavePath + "/" + AbKey, (value) =>
+            {
+                _DownloadProcess = value;
+                processCallback?.Invoke(value);
+            }, finishCallback, errorCallback);
+        }
+
+        /// <summary>
+        /// 预加载 加载资源ab包
+        /// </summary>
+        public void Preload(Action<CourseModule> preloadAction, Action finishCallback, Action<float> processCallback, Action<string> errorCallback)
+        {
+            preloadAction?.Invoke(_CourseModuleData);
+            if (!HasRes)
+            {
+                finishCallback?.Invoke();
+                return;
+            }
+            HotFixHelper.GotHotFixAbByURL(AbKey, _CourseModuleData.ResUrl, finishCallback, errorCallback, processCallback);
+        }
+
+        /// <summary>
+        /// 执行模块 运行资源中的lua
+        /// </summary>
+        public void Excute(Action<CourseModule> excuteAction)
+        {
+            excuteAction?.Invoke(_CourseModuleData);
+            if (HasRes && AssetbundleManager.getSingleton().GetAssetbundle(AbKey) != null)
+            {
+                AssetbundleManager.getSingleton().GetAssetbundle(AbKey).LoadMainLua();
+            }
+        }
+
+        public void Finish(Action<CourseModule> releaseAction)
+        {
+            releaseAction?.Invoke(_CourseModuleData);
+        }
+
+        public void Release()
+        {
+            HotFixHelper.ReleaseHotfix(AbKey);
+        }
+    }
+}

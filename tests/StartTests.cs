@@ -1,0 +1,65 @@
+using ApplicationManager;
+using Core;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The start: Splish, its hotfix, the launcher's device and review checks, and the page it lands on.
+/// </summary>
+public class StartTests : AppTest
+{
+    [Fact]
+    public void FreshInstallShowsSplishThenLoginPage()
+    {
+        Start();
+        Await("SplishPage");
+        Await(" LoginPage");
+        Assert.Contains("PhoneBtn [Button]", Player.Screen());
+        Assert.Contains("Splish.lua", LuaManager.getSingleton().LuaEnvListDic["Splish"]);
+    }
+
+    [Fact]
+    public void ReviewVersionShowsTrialLogin()
+    {
+        server.ReviewVersion = StringConstant.VERSION;
+        Start();
+        Await("TrialLoginPage");
+        Assert.DoesNotContain(" LoginPage", Player.Screen());
+        Assert.True(LoginUserManager.getSingleton().iosFakeVersion);
+    }
+
+    [Fact]
+    public void StoredUserGoesToHotFixLoading()
+    {
+        Server.User user = server.AddUser("13800000001", "union_1");
+        UserDataManager.SaveVersion();
+        UserDataManager.SaveUserAccout(user.Id);
+        UserDataManager.SaveUserToken(user.Token);
+        UserDataManager.SaveUserMobile(user.Mobile);
+        UserDataManager.SaveUserUnionid(user.UnionId);
+        Start();
+        Await("HotFixLoadingPage");
+        Assert.Contains("GET /web/v1.0/hotfix/user/Splish 200", server.RequestLog());
+    }
+
+    [Fact]
+    public void RefusedDeviceIsTold()
+    {
+        server.RefusedModels.Add(SystemInfo.deviceModel);
+        Start();
+        Await("暂不支持您的设备");
+        Assert.DoesNotContain("LoginPage", Player.Screen());
+    }
+
+    [Fact]
+    public void FailedSplishHotfixIsRetriedFromItsDialog()
+    {
+        string url = server.Url;
+        server.Dispose();
+        Start();
+        Await("启动出错,请点击重试");
+        server = Server.App.Start(url);
+        Player.Click("GlobalSelectionWindowPage/Btn1");
+        Await(" LoginPage");
+    }
+}

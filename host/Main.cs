@@ -99,7 +99,7 @@ public static class Host
     }
 
     /// <summary>
-    /// Runs frames until the screen has not changed for half a second (at most ten seconds), then prints it.
+    /// Runs frames until the screen has not changed for one and a half seconds (at most five), then prints it.
     /// </summary>
     private static void PrintSettled()
     {
@@ -113,8 +113,8 @@ public static class Host
                 screen = now;
                 changed = Time.realtimeSinceStartup;
             }
-            return Time.realtimeSinceStartup - changed > 0.5f;
-        }, 10);
+            return Time.realtimeSinceStartup - changed > 1.5f;
+        }, 5);
         Console.WriteLine("----");
         Console.WriteLine(Player.Screen());
     }

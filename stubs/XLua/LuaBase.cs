@@ -15,34 +15,6 @@ namespace XLua
 
     public class LuaTable : LuaBase
     {
-        public T Get<T>(string key)
-        {
-            lock (luaEnv.luaEnvLock)
-            {
-                IntPtr L = luaEnv.rawL;
-                KeraLua.Lua s = LuaDLL.Lua.S(L);
-                s.RawGetInteger(LuaRegistry.Index, luaReference);
-                LuaDLL.Lua.lua_pushstring(L, key);
-                s.RawGet(-2);
-                object value = luaEnv.translator.GetObject(L, -1, typeof(T));
-                s.Pop(2);
-                return value == null ? default(T) : (T)value;
-            }
-        }
-
-        public void Set(string key, object value)
-        {
-            lock (luaEnv.luaEnvLock)
-            {
-                IntPtr L = luaEnv.rawL;
-                KeraLua.Lua s = LuaDLL.Lua.S(L);
-                s.RawGetInteger(LuaRegistry.Index, luaReference);
-                LuaDLL.Lua.lua_pushstring(L, key);
-                luaEnv.translator.PushAny(L, value);
-                s.RawSet(-3);
-                s.Pop(1);
-            }
-        }
     }
 
     /// <summary>A Lua function called from C#: as any delegate type (GetDelegateByType), or by the generated

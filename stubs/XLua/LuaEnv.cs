@@ -23,16 +23,21 @@ namespace XLua
         /// <summary>Lua side of the bridge. Arguments: the error mark and the raw C# functions; returns the helpers
         /// the translator keeps. Every C# function is wrapped so that a recorded luaL_error becomes error().</summary>
         const string Boot = @"
-local ERR, load_type, gc, eq, tostr, searcher = ...
+local ERR, load_type, gc, eq, tostr, searcher, log = ...
 local classes, metaset, fnrefs = {}, {}, {}
 local cache = setmetatable({}, {__mode = 'v'})
-local function chk(a, ...)
-    if rawequal(a, ERR) then error((...), 2) end
-    return a, ...
+local function chk(...)
+    if rawequal((...), ERR) then error((select(2, ...)), 2) end
+    return ...
 end
 local function wrap(f) return function(...) return chk(f(...)) end end
 load_type, gc, eq, tostr = wrap(load_type), wrap(gc), wrap(eq), wrap(tostr)
 table.insert(package.searchers, 2, wrap(searcher))
+print = function(...)
+    local t = {}
+    for i = 1, select('#', ...) do t[i] = tostring((select(i, ...))) end
+    log(table.concat(t, '\t'))
+end
 local function mkmeta(meta, methods, getters, setters, base)
     local bi, bn = base and base.__index, base and base.__newindex
     meta.__index = function(o, k)
@@ -102,14 +107,12 @@ return wrap, mkmeta, mkcls, cache, metaset, fnrefs, mkmeta({}, {}, {}, {})
 
             state.LoadString(Boot, "xlua");
             state.RawGetInteger(LuaRegistry.Index, translator.errorMarkRef);
-            foreach (LuaDLL.lua_CSFunction f in new LuaDLL.lua_CSFunction[] { translator.LoadType, translator.Collect, translator.Equal, translator.Text, Search })
+            foreach (LuaDLL.lua_CSFunction f in new LuaDLL.lua_CSFunction[] { translator.LoadType, translator.Collect, translator.Equal, translator.Text, Search, Print })
             {
                 state.PushCFunction(translator.Adapt(f));
             }
-            Call(state, 6, 7);
+            Call(state, 7, 7);
             translator.SetHelpers(state);
-            state.PushGlobalTable();
-            Global = new LuaTable { luaReference = state.Ref(LuaRegistry.Index), luaEnv = this };
 
             // As xLua's own ObjectTranslator does: the generated initer registers the wraps' DelayWrapLoader lines.
             foreach (System.Reflection.Assembly a in AppDomain.CurrentDomain.GetAssemblies())
@@ -125,8 +128,6 @@ return wrap, mkmeta, mkcls, cache, metaset, fnrefs, mkmeta({}, {}, {}, {})
                 initer(this, translator);
             }
         }
-
-        public LuaTable Global { get; private set; }
 
         /// <summary>pcall; an error becomes a LuaException with the Lua message.</summary>
         public static void Call(KeraLua.Lua s, int nargs, int nresults)
@@ -178,6 +179,13 @@ return wrap, mkmeta, mkcls, cache, metaset, fnrefs, mkmeta({}, {}, {}, {})
             loaders.Add(loader);
         }
 
+        /// <summary>Lua's print goes to the Unity log, as in xLua.</summary>
+        static int Print(IntPtr L)
+        {
+            UnityEngine.Debug.Log("LUA: " + LuaDLL.Lua.lua_tostring(L, 1));
+            return 0;
+        }
+
         /// <summary>package.searchers entry: the first custom loader that returns bytes gives the chunk.</summary>
         int Search(IntPtr L)
         {
@@ -197,7 +205,7 @@ return wrap, mkmeta, mkcls, cache, metaset, fnrefs, mkmeta({}, {}, {}, {})
                     return 2;
                 }
             }
-            LuaDLL.Lua.lua_pushstring(L, "\n\tno file '" + name + "' in custom loaders");
+            LuaDLL.Lua.lua_pushstring(L, "no file '" + name + "' in custom loaders");
             return 1;
         }
 

@@ -81,9 +81,17 @@ namespace UnityEngine
     public static class Screen
     {
         static ScreenOrientation screenOrientation = ScreenOrientation.LandscapeLeft;
+        static int longSide = 1920, shortSide = 1080;
 
-        public static int width => Landscape ? 1920 : 1080;
-        public static int height => Landscape ? 1080 : 1920;
+        public static int width => Landscape ? longSide : shortSide;
+        public static int height => Landscape ? shortSide : longSide;
+
+        /// The device's screen, e.g. 2048x1536 for a pad; the orientation still turns it.
+        public static void SetResolution(int width, int height, bool fullscreen)
+        {
+            longSide = Math.Max(width, height);
+            shortSide = Math.Min(width, height);
+        }
         public static int sleepTimeout { get; set; } = SleepTimeout.SystemSetting;
 
         /// Setting it turns the 1920x1080 screen at once.

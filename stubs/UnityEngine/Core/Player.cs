@@ -177,6 +177,7 @@ namespace UnityEngine
             AssetBundle.UnloadAllAssetBundles(true);
             context.Clear();
             UnityEngine.Screen.orientation = ScreenOrientation.LandscapeLeft;
+            UnityEngine.Screen.SetResolution(1920, 1080, true);
             Application.SetDataFolder(Path.GetFullPath(dataFolder));
         }
 

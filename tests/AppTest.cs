@@ -27,6 +27,16 @@ public abstract class AppTest : IDisposable
         }
     }
 
+    /// <summary>What an earlier run saved for its logged-in user.</summary>
+    protected void StoreUser(Server.User user, string token)
+    {
+        ApplicationManager.UserDataManager.SaveVersion();
+        ApplicationManager.UserDataManager.SaveUserAccout(user.Id);
+        ApplicationManager.UserDataManager.SaveUserToken(token);
+        ApplicationManager.UserDataManager.SaveUserMobile(user.Mobile);
+        ApplicationManager.UserDataManager.SaveUserUnionid(user.UnionId);
+    }
+
     /// <summary>Starts the app as the host does.</summary>
     protected void Start()
     {

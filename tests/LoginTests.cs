@@ -209,11 +209,7 @@ public class LoginTests : AppTest
     public void StoredUserWithARefusedTokenCannotStart()
     {
         Server.User user = server.AddUser(Mobile, "union_bound");
-        UserDataManager.SaveVersion();
-        UserDataManager.SaveUserAccout(user.Id);
-        UserDataManager.SaveUserToken("stale");
-        UserDataManager.SaveUserMobile(Mobile);
-        UserDataManager.SaveUserUnionid(user.UnionId);
+        StoreUser(user, "stale");
         Start();
         Await("启动出错");
         Assert.Contains("GET /web/v1.0/hotfix/user/Splish 401", server.RequestLog());
@@ -223,10 +219,7 @@ public class LoginTests : AppTest
     public void StoredUserWithoutWeChatIsNotRegisteredAndIsCleared()
     {
         Server.User user = server.AddUser(Mobile);
-        UserDataManager.SaveVersion();
-        UserDataManager.SaveUserAccout(user.Id);
-        UserDataManager.SaveUserToken(user.Token);
-        UserDataManager.SaveUserMobile(Mobile);
+        StoreUser(user, user.Token);
         Assert.False(UserDataManager.CheckUserIsRegisted());
         Start();
         Await(" LoginPage");

@@ -32,11 +32,7 @@ public class StartTests : AppTest
     public void StoredUserGoesToHotFixLoading()
     {
         Server.User user = server.AddUser("13800000001", "union_1");
-        UserDataManager.SaveVersion();
-        UserDataManager.SaveUserAccout(user.Id);
-        UserDataManager.SaveUserToken(user.Token);
-        UserDataManager.SaveUserMobile(user.Mobile);
-        UserDataManager.SaveUserUnionid(user.UnionId);
+        StoreUser(user, user.Token);
         Start();
         Await("HotFixLoadingPage");
         Assert.Contains("GET /web/v1.0/hotfix/user/Splish 200", server.RequestLog());

@@ -12,7 +12,7 @@ using UnityEngine;
 /// with the console as screen and touch. One command a line on standard input:
 ///   click PATH | type PATH TEXT | toggle PATH | drag PATH DX DY | key KEYCODE
 ///   pause true|false | contact A B | web URL (a page's uniwebview:// message) | wait SECONDS | screen | quit
-/// The screen is printed after each command, once it has settled.
+/// The screen is printed after each command, once it has settled. `--screen 2048x1536` sets the device's screen (a pad).
 /// </summary>
 public static class Host
 {
@@ -41,7 +41,14 @@ public static class Host
             inputClosed = true;
         }) { IsBackground = true }.Start();
 
+        if (args.Length == 2 && args[0] == "--screen")
+        {
+            string[] size = args[1].Split('x');
+            Screen.SetResolution(int.Parse(size[0]), int.Parse(size[1]), true);
+        }
         BuildScene();
+        Player.Frame();
+        Print();
         PrintSettled();
         while (true)
         {
@@ -115,6 +122,11 @@ public static class Host
             }
             return Time.realtimeSinceStartup - changed > 1.5f;
         }, 5);
+        Print();
+    }
+
+    private static void Print()
+    {
         Console.WriteLine("----");
         Console.WriteLine(Player.Screen());
     }

@@ -80,12 +80,29 @@ public class LoginTests : AppTest
         server.AddUser(Mobile, "union_user");
         StartAtLogin();
         Player.Click("LoginPage/WechatBtn");
-        Await("QRCode [RawImage");
+        Await("QRCodePanel");
         Player.RunUntil(() => false, 4);
+        Assert.Contains("GET /web/v1.0/wx/loginask?code=" + server.LastLoginCode + " 200", server.RequestLog());
         Assert.Contains("QRCodePanel", Player.Screen());
         Assert.True(server.ScanWeChat(server.LastLoginCode));
         Await("HomePage");
         Assert.Equal(server.UserByMobile(Mobile).Id, UserDataManager.GetUserAccount());
+    }
+
+    [Fact]
+    public void PhoneLoginThenBindsWeChatByScanningOnAPad()
+    {
+        Screen.SetResolution(2048, 1536, true);
+        StartAtLogin();
+        Player.Click("LoginPage/PhoneBtn");
+        AskCode();
+        EnterCode();
+        Await("SMSWeChatEnterPage");
+        Player.Click("SMSWeChatEnterPage/WechatLoginBtn");
+        Await("QRCodePanel");
+        Assert.True(server.ScanWeChat(server.LastLoginCode, "wx_pad"));
+        Await("HomePage");
+        Assert.Equal("union_pad", server.UserByMobile(Mobile).UnionId);
     }
 
     [Fact]
@@ -181,9 +198,13 @@ public class LoginTests : AppTest
         Assert.DoesNotContain("HomePage", Player.Screen());
         Assert.False(UserDataManager.CheckUserAccount());
         Assert.Null(AssetbundleManager.getSingleton().GetAssetbundle("Main"));
+        Player.Click("LoginPage/PhoneBtn");
+        AskCode(false);
+        EnterCode();
+        Await("HomePage");
+        Assert.Equal(server.UserByMobile(Mobile).Id, UserDataManager.GetUserAccount());
         Notification.getSingleton().Post(GameConstant.APP_CONTROL_ENTER_COURSELISTPAGE, null);
         Await("CourseListPage");
-        Assert.Contains("HomePage", Player.Screen());
     }
 
     [Fact]

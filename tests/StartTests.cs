@@ -58,4 +58,16 @@ public class StartTests : AppTest
         Player.Click("GlobalSelectionWindowPage/Btn1");
         Await(" LoginPage");
     }
+
+    [Fact]
+    public void FailedDeviceCheckIsRetriedFromItsDialog()
+    {
+        Start();
+        Assert.True(Player.RunUntil(() => System.Array.IndexOf(server.RequestLog(), "GET /web/v1.0/hotfix/account/Splish 200") >= 0, 10));
+        StringConstant.HTTPRequestHead = "http://127.0.0.1:9";
+        Await("网络请求失败,请点击重试");
+        StringConstant.HTTPRequestHead = server.Url;
+        Player.Click("GlobalSelectionWindowPage/Btn1");
+        Await(" LoginPage");
+    }
 }

@@ -34,6 +34,17 @@ public class LoginTests : AppTest
         Player.Type("SMSNoteEnsurePage/MainInput", server.LastSmsCode(Mobile));
     }
 
+    /// <summary>SMS login of a number whose account has no WeChat, then the WeChat button.</summary>
+    private void LoginByPhoneThenWeChat()
+    {
+        StartAtLogin();
+        Player.Click("LoginPage/PhoneBtn");
+        AskCode();
+        EnterCode();
+        Await("SMSWeChatEnterPage");
+        Player.Click("SMSWeChatEnterPage/WechatLoginBtn");
+    }
+
     [Fact]
     public void SmsLoginOfANewNumberAsksForWeChat()
     {
@@ -80,10 +91,10 @@ public class LoginTests : AppTest
         server.AddUser(Mobile, "union_user");
         StartAtLogin();
         Player.Click("LoginPage/WechatBtn");
-        Await("QRCodePanel");
+        Await("QRCodePanel\n");
         Player.RunUntil(() => false, 4);
         Assert.Contains("GET /web/v1.0/wx/loginask?code=" + server.LastLoginCode + " 200", server.RequestLog());
-        Assert.Contains("QRCodePanel", Player.Screen());
+        Assert.Contains("QRCodePanel\n", Player.Screen());
         Assert.True(server.ScanWeChat(server.LastLoginCode));
         Await("HomePage");
         Assert.Equal(server.UserByMobile(Mobile).Id, UserDataManager.GetUserAccount());
@@ -93,13 +104,8 @@ public class LoginTests : AppTest
     public void PhoneLoginThenBindsWeChatByScanningOnAPad()
     {
         Screen.SetResolution(2048, 1536, true);
-        StartAtLogin();
-        Player.Click("LoginPage/PhoneBtn");
-        AskCode();
-        EnterCode();
-        Await("SMSWeChatEnterPage");
-        Player.Click("SMSWeChatEnterPage/WechatLoginBtn");
-        Await("QRCodePanel");
+        LoginByPhoneThenWeChat();
+        Await("QRCodePanel\n");
         Assert.True(server.ScanWeChat(server.LastLoginCode, "wx_pad"));
         Await("HomePage");
         Assert.Equal("union_pad", server.UserByMobile(Mobile).UnionId);
@@ -108,12 +114,7 @@ public class LoginTests : AppTest
     [Fact]
     public void PhoneLoginThenBindsWeChat()
     {
-        StartAtLogin();
-        Player.Click("LoginPage/PhoneBtn");
-        AskCode();
-        EnterCode();
-        Await("SMSWeChatEnterPage");
-        Player.Click("SMSWeChatEnterPage/WechatLoginBtn");
+        LoginByPhoneThenWeChat();
         Await("HomePage");
         Assert.Equal("union_user", server.UserByMobile(Mobile).UnionId);
     }

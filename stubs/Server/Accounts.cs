@@ -388,6 +388,22 @@ namespace Server
                 return new JsonObject { ["avatar"] = r.User.Imgurl };
             });
             Plain("/upload/{name}", r => uploads.TryGetValue(r["name"], out byte[] data) ? Results.Bytes(data, "image/jpeg") : Results.NotFound());
+            // the storage's part of a Qiniu form upload: the file kept under its bucket and key
+            Api("POST", "/qiniu/{bucket}", false, r =>
+            {
+                IFormFile file = r.Files == null ? null : r.Files.GetFile("file");
+                string name = r["bucket"] + "/" + r.Need("key", "缺少key");
+                if (file == null || (uploads.ContainsKey(name) && r["overwrite"] != "True"))
+                {
+                    throw new Fail("400", "上传失败");
+                }
+                using (MemoryStream ms = new MemoryStream())
+                {
+                    file.CopyTo(ms);
+                    uploads[name] = ms.ToArray();
+                }
+                return name;
+            });
         }
 
         JsonObject PasswordLogin(string mobile, string password)

@@ -43,6 +43,16 @@ public abstract class AppTest : IDisposable
         Host.BuildScene();
     }
 
+    /// <summary>Starts the app as a stored, logged-in user and waits for the home page; returns the user.</summary>
+    protected Server.User StartAtHome(string mobile = "13800000001")
+    {
+        Server.User user = server.AddUser(mobile, "union_" + mobile);
+        StoreUser(user, user.Token);
+        Start();
+        Await(" HomePage");
+        return user;
+    }
+
     /// <summary>Runs the player loop until the screen shows the text.</summary>
     protected bool Shows(string text, float seconds = 20)
     {

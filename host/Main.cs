@@ -4,6 +4,7 @@ using System.Globalization;
 using System.Threading;
 using ApplicationManager;
 using com.mob.mobpush;
+using Core;
 using Logic;
 using UnityEngine;
 
@@ -12,6 +13,7 @@ using UnityEngine;
 /// with the console as screen and touch. One command a line on standard input:
 ///   click PATH | type PATH TEXT | toggle PATH | drag PATH DX DY | key KEYCODE
 ///   pause true|false | contact A B | web URL (a page's uniwebview:// message) | wait SECONDS | screen | quit
+///   lua CODE (runs CODE in the Main hotfix's LuaEnv as a hotfix script runs)
 /// The screen is printed after each command, once it has settled. `--screen 2048x1536` sets the device's screen (a pad).
 /// </summary>
 public static class Host
@@ -95,6 +97,7 @@ public static class Host
             case "contact": Player.Contact(words[0], words[1]); break;
             case "web": UniWebView.SendMessageFromPage(rest); break;
             case "wait": float end = Time.realtimeSinceStartup + Number(rest); Player.RunUntil(() => Time.realtimeSinceStartup >= end, Number(rest) + 1); break;
+            case "lua": foreach (object o in Singleton<LuaManager>.getSingleton().GetLuaEnv(Singleton<ScenesManager>.getSingleton().MainHotFixKey).DoString(rest, "lua")) { Console.WriteLine("= " + o); } break;
             case "screen": case "": break;
             default: throw new ArgumentException("unknown command " + parts[0]);
         }

@@ -105,6 +105,14 @@ namespace ApplicationManager
             }
         }
 
+        /// <summary>
+        /// 热更key的LuaEnv, 没有时为null
+        /// </summary>
+        public LuaEnv GetLuaEnv(string key)
+        {
+            return this.luaEnvDic.ContainsKey(key) ? this.luaEnvDic[key]._LuaEnv : null;
+        }
+
         public bool RequireLua(string key, string name)
         {
             if (!name.Contains(".lua"))

@@ -57,10 +57,12 @@ local function mkmeta(meta, methods, getters, setters, base)
     metaset[meta] = true
     return meta
 end
+local ns
 local function mkcls(cls, meta, getters, setters, name)
     meta.__index = function(t, k)
         local g = getters[k]
         if g then return g() end
+        return ns(name)[k]
     end
     meta.__newindex = function(t, k, v)
         local s = setters[k]
@@ -68,7 +70,7 @@ local function mkcls(cls, meta, getters, setters, name)
     end
     classes[name] = setmetatable(cls, meta)
 end
-local function ns(path)
+function ns(path)
     return setmetatable({}, {__index = function(t, k)
         if type(k) ~= 'string' then return nil end
         local full = path and path .. '.' .. k or k

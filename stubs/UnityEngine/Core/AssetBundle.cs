@@ -25,7 +25,7 @@ namespace UnityEngine
     public sealed class AssetBundle : Object
     {
         static readonly List<AssetBundle> loaded = new List<AssetBundle>();
-        static readonly Dictionary<string, Type> artKinds = new Dictionary<string, Type>
+        internal static readonly Dictionary<string, Type> artKinds = new Dictionary<string, Type>
         {
             [".wav"] = typeof(AudioClip), [".mp3"] = typeof(AudioClip), [".ogg"] = typeof(AudioClip),
             [".mp4"] = typeof(VideoClip), [".mat"] = typeof(Material),

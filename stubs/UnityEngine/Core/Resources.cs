@@ -8,7 +8,8 @@ namespace UnityEngine
 {
     /// Files live in Path.Combine(AppContext.BaseDirectory, "Resources"):
     /// <path>.txt|.json|.bytes is a TextAsset, <path>.prefab a placeholder prefab (see Prefabs),
-    /// <path>.png|.jpg a Texture2D (or Sprite) with those bytes; an art type (Sprite, Texture2D, AudioClip,
+    /// <path>.png|.jpg a Texture2D (or Sprite) with those bytes, <path>.mp3 (or another art file AssetBundle knows) a blank
+    /// asset of its kind; an art type (Sprite, Texture2D, AudioClip,
     /// VideoClip, Material, Shader) asked for by type is a blank placeholder named after the last path segment.
     public static class Resources
     {
@@ -52,6 +53,13 @@ namespace UnityEngine
                 if (File.Exists(file + ext) && (type.IsAssignableFrom(typeof(Texture2D)) || type == typeof(Sprite)))
                 {
                     return Art(type, name, File.ReadAllBytes(file + ext));
+                }
+            }
+            foreach (KeyValuePair<string, Type> kind in AssetBundle.artKinds)
+            {
+                if (File.Exists(file + kind.Key) && type.IsAssignableFrom(kind.Value))
+                {
+                    return Art(kind.Value, name, null);
                 }
             }
             return Art(type, name, null);

@@ -14,6 +14,7 @@ using UnityEngine;
 ///   click PATH | type PATH TEXT | toggle PATH | drag PATH DX DY | key KEYCODE
 ///   pause true|false | contact A B | web URL (a page's uniwebview:// message) | wait SECONDS | screen | quit
 ///   lua CODE (runs CODE in the Main hotfix's LuaEnv as a hotfix script runs)
+///   video ID (plays a picture-book video as its list item plays it)
 /// The screen is printed after each command, once it has settled. `--screen 2048x1536` sets the device's screen (a pad).
 /// </summary>
 public static class Host
@@ -81,7 +82,7 @@ public static class Host
         }
     }
 
-    private static void Run(string command)
+    public static void Run(string command)
     {
         string[] parts = command.Split(' ', 2);
         string rest = parts.Length > 1 ? parts[1] : string.Empty;
@@ -98,9 +99,39 @@ public static class Host
             case "web": UniWebView.SendMessageFromPage(rest); break;
             case "wait": float end = Time.realtimeSinceStartup + Number(rest); Player.RunUntil(() => Time.realtimeSinceStartup >= end, Number(rest) + 1); break;
             case "lua": foreach (object o in Singleton<LuaManager>.getSingleton().GetLuaEnv(Singleton<ScenesManager>.getSingleton().MainHotFixKey).DoString(rest, "lua")) { Console.WriteLine("= " + o); } break;
+            case "video": Video(rest); break;
             case "screen": case "": break;
             default: throw new ArgumentException("unknown command " + parts[0]);
         }
+    }
+
+    /// <summary>
+    /// `video ID`: the picture-book video ID found on the season pages of the user's video packages (CourseDataManager's
+    /// video calls), handed to VerticalVideoPlayerPage as a list item hands it.
+    /// </summary>
+    private static void Video(string id)
+    {
+        CourseDataManager.GetMyCoursePackageDatas(mine =>
+        {
+            foreach (CourseDataManager.MyCoursePackageListData.MyCoursePackageData package in new CourseDataManager.MyCoursePackageListData(mine.result)._DataList.FindAll(p => p.courses_type == "1"))
+            {
+                CourseDataManager.GetVideoCourseInfo(package.package_id, msg =>
+                {
+                    CourseDataManager.VideoCoursePackageInfo info = new CourseDataManager.VideoCoursePackageInfo(msg.result);
+                    for (int page = 1; page <= info.tables.Length; page++)
+                    {
+                        CourseDataManager.GetVideoCourseListDatas(info.package_id, info.package_type, page, list =>
+                        {
+                            CourseDataManager.VideoCourseDatas.CourseData video = new CourseDataManager.VideoCourseDatas(list.result)._dataList.Find(v => v.id == id);
+                            if (video != null)
+                            {
+                                ((VerticalVideoPlayerPage)UIManager.GetInstance().ShowAndGetUIForm(UIConstant.VerticalVideoPlayerPage)).VideoGotoPlay(video);
+                            }
+                        }, Console.WriteLine);
+                    }
+                }, Console.WriteLine);
+            }
+        }, Console.WriteLine);
     }
 
     private static float Number(string text)

@@ -75,7 +75,7 @@ namespace Logic
         private void OnRecevieDeviceList()
         {
             ListContent.RecycleItems();
-            if (LeLinkManager.getSingleton().DeviceInfosList!=null)
+            if (LeLinkManager.getSingleton().DeviceInfosList.Count > 0)
             {
                 UpdateList();
                 ListNotify.gameObject.SetActive(false);

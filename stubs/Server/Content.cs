@@ -224,11 +224,12 @@ namespace Server
             return new JsonObject { ["record_id"] = S(rec, "record_id"), ["count"] = rec["actions"].AsArray().Count };
         }
 
-        /// <summary>The last state the user reported for a picture-book video (POST_videoProcess type), else "".</summary>
+        /// <summary>A picture-book video's showStatus for the user, from the states POST_videoProcess reported
+        /// (0 start, 1 pause, 2 end, 3 playing): "0" once watched to the end, "1" once started, else "".</summary>
         string VideoState(User u, string videoId)
         {
-            JsonObject last = reports.LastOrDefault(x => S(x, "kind") == "video" && S(x, "uid") == u.Id && S(x, "videoId") == videoId);
-            return last == null ? string.Empty : S(last, "type");
+            List<string> states = reports.Where(x => S(x, "kind") == "video" && S(x, "uid") == u.Id && S(x, "videoId") == videoId).Select(x => S(x, "type")).ToList();
+            return states.Contains("2") ? "0" : states.Count > 0 ? "1" : string.Empty;
         }
 
         JsonNode Report(Req r, string kind)

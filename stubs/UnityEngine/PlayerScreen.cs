@@ -157,10 +157,12 @@ namespace UnityEngine
         }
 
         /// The first shown object whose path ends with the given '/'-separated names ("(Clone)" suffixes may be left out)
-        /// and that takes touches (no CanvasGroup above it with blocksRaycasts off).
+        /// and that takes touches (no CanvasGroup above it with blocksRaycasts off); "path#2" is the third such object.
         static GameObject FindShown(string path)
         {
-            string[] want = path.Trim('/').Split('/');
+            string[] nth = path.Split('#');
+            int skip = nth.Length > 1 ? int.Parse(nth[1], CultureInfo.InvariantCulture) : 0;
+            string[] want = nth[0].Trim('/').Split('/');
             var names = new List<string>();
             bool blocked = false;
             foreach ((GameObject go, int depth) in Shown())
@@ -169,7 +171,7 @@ namespace UnityEngine
                 names.Add(go.name);
                 if (names.Count >= want.Length && names.Skip(names.Count - want.Length).Zip(want, Same).All(x => x))
                 {
-                    if (IsTouchable(go))
+                    if (IsTouchable(go) && skip-- == 0)
                     {
                         return go;
                     }

@@ -5,12 +5,15 @@
 //     "components": ["Logic.SMSNoteEnsurePage"],              // types added to the root, by full name (any loaded assembly; nested types as "Outer+Inner")
 //     "children": ["Mulitplier/Image", "Top/Title:UnityEngine.UI.Text,UnityEngine.UI.Button"],
 //                                                             // child paths to create (each segment a GameObject); after ':' the components of the last one
-//     "sizes": {"IfArray": 4}                                 // lengths of array/List fields, by field name (default 0)
+//     "sizes": {"IfArray": 4},                                // lengths of array/List fields, by field name (default 0)
+//     "calls": {"CloseBtn": {"click": "ClosePage"}}          // the prefab's persistent listeners: a tap ("click"), press ("down") or
+//                                                             // release ("up") on the object at the path calls that public method of the
+//                                                             // nearest component up from it that has one (a Button's onClick, an EventTrigger)
 //   }
 // Every object gets a RectTransform (the root's stretched over its parent, the others 100x100). The template is named after the file, is not in the scene and gets no lifecycle
 // calls. Then each null serialized field (public or [SerializeField]) declared by the program's own component classes
 // (not the stand-ins' classes) whose type is GameObject, Transform/RectTransform or a concrete Component type, or an
-// array/List of them, gets a child named after the field ("<field>_<i>" for element i) carrying that component: an
+// array/List of them (or of Object, filled with GameObjects), gets a child named after the field ("<field>_<i>" for element i) carrying that component: an
 // object of that name already in the hierarchy below the component is reused. Components created this way are filled
 // too, except a type already being filled further up the chain.
 using System;
@@ -69,6 +72,22 @@ namespace UnityEngine
                 foreach (Component c in listed)
                 {
                     Fill(c, new List<Type> { c.GetType() }, sizes);
+                }
+                if (doc.TryGetProperty("calls", out JsonElement calls))
+                {
+                    foreach (JsonProperty call in calls.EnumerateObject())
+                    {
+                        GameObject go = root;
+                        foreach (string segment in call.Name.Split('/'))
+                        {
+                            go = go.transform.Find(segment)?.gameObject ?? NewObject(segment, go);
+                        }
+                        PrefabCalls wired = go.AddComponent<PrefabCalls>();
+                        foreach (JsonProperty e in call.Value.EnumerateObject())
+                        {
+                            typeof(PrefabCalls).GetField(e.Name).SetValue(wired, e.Value.GetString());
+                        }
+                    }
                 }
                 return root;
             }
@@ -130,7 +149,7 @@ namespace UnityEngine
                     Type ft = f.FieldType;
                     bool isList = ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>);
                     Type element = ft.IsArray ? ft.GetElementType() : isList ? ft.GetGenericArguments()[0] : ft;
-                    if (!Fillable(element, chain))
+                    if (!Fillable(element, chain) && !(element == typeof(Object) && element != ft))
                     {
                         continue;
                     }
@@ -164,7 +183,7 @@ namespace UnityEngine
         static object Make(GameObject host, string name, Type type, List<Type> chain, Dictionary<string, int> sizes)
         {
             GameObject go = host.GetComponentsInChildren<Transform>(true).FirstOrDefault(x => x.name == name && x.gameObject != host)?.gameObject ?? NewObject(name, host);
-            if (type == typeof(GameObject))
+            if (type == typeof(GameObject) || type == typeof(Object))
             {
                 return go;
             }
@@ -176,6 +195,40 @@ namespace UnityEngine
             Component made = go.AddComponent(type);
             Fill(made, new List<Type>(chain) { type }, sizes);
             return made;
+        }
+    }
+
+    /// <summary>A prefab's persistent listeners on one object: the public method named for a tap, press or release.</summary>
+    internal sealed class PrefabCalls : MonoBehaviour, EventSystems.IPointerClickHandler, EventSystems.IPointerDownHandler, EventSystems.IPointerUpHandler
+    {
+        public string click, down, up;
+
+        public void OnPointerClick(EventSystems.PointerEventData eventData) => Call(click);
+
+        public void OnPointerDown(EventSystems.PointerEventData eventData) => Call(down);
+
+        public void OnPointerUp(EventSystems.PointerEventData eventData) => Call(up);
+
+        void Call(string method)
+        {
+            UI.Selectable selectable = GetComponent<UI.Selectable>();
+            if (method == null || (selectable != null && !(selectable.IsActive() && selectable.IsInteractable())))
+            {
+                return;
+            }
+            for (Transform t = transform; t != null; t = t.parent)
+            {
+                foreach (Component c in t.gameObject.GetComponents<Component>())
+                {
+                    MethodInfo m = c.GetType().GetMethod(method, BindingFlags.Public | BindingFlags.Instance, Type.EmptyTypes);
+                    if (m != null)
+                    {
+                        m.Invoke(c, null);
+                        return;
+                    }
+                }
+            }
+            Debug.LogWarning("Prefab call " + method + " on " + name + ": no component has it");
         }
     }
 }

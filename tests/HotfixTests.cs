@@ -192,6 +192,7 @@ public class HotfixTests : ScriptTest
     {
         Serve("hotfix/Kit/Kit.lua.txt", "Kit = true");
         Serve("hotfix/Kit/Icon.png", "");
+        Serve("hotfix/Kit/Cover[ABRes].png", "");
         Serve("hotfix/Kit/CourseEnter.mp3", "");
         Serve("hotfix/Kit/SettingPage.prefab", "{\"components\": [\"SettingPage\"], \"children\": [\"FromKit\"]}");
         StartAtHome();
@@ -203,6 +204,8 @@ public class HotfixTests : ScriptTest
         AssetbundleManager bundles = AssetbundleManager.getSingleton();
         Assert.Equal("Kit = true", bundles.GetTextAsset("Kit", "Kit.lua").text);
         Assert.NotNull(bundles.GetSprite("Kit", "Icon"));
+        Assert.Null(TextureManager.getSingleton().GetSpriteFromAssestBundle("Icon"));
+        Assert.Same(bundles.GetSprite("Kit", "Cover[ABRes]"), TextureManager.getSingleton().GetSpriteFromAssestBundle("Cover[ABRes]"));
         Assert.Same(bundles.GetAudioClip("Kit", "CourseEnter"), ResourceLoadManager.getSingleton().LoadAudioClip("CourseEnter"));
         Assert.NotNull(bundles.GetGameObject("Kit", "SettingPage").transform.Find("FromKit"));
         Assert.Null(bundles.GetGameObject("Main", "SettingPage"));
@@ -214,6 +217,7 @@ public class HotfixTests : ScriptTest
         Assert.NotNull(bundles.GetAssetbundle("Splish"));
         Assert.Null(ResourceLoadManager.getSingleton().LoadGameObject("SettingPage").transform.Find("FromKit"));
         Assert.Equal("CourseEnter", ResourceLoadManager.getSingleton().LoadAudioClip("CourseEnter").name);
+        Assert.Null(TextureManager.getSingleton().GetSpriteFromAssestBundle("Cover[ABRes]"));
     }
 
     [Fact]

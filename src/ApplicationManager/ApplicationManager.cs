@@ -44,6 +44,7 @@ namespace ApplicationManager
 
                 DownloadTextureWithPath(Courses_ToDown[i], (r) =>
                 {
+                    FileHelper.CreateDic(path.Remove(path.LastIndexOf("/")));
                     TextureHelper.SavePNGTexture(r, path);
                     var SaveSuccess = File.Exists(path);
 

@@ -232,6 +232,15 @@ namespace Server
             return states.Contains("2") ? "0" : states.Count > 0 ? "1" : string.Empty;
         }
 
+        /// <summary>A file the storage's form upload (Qiniu) keeps under its bucket and key, else null.</summary>
+        public byte[] Stored(string bucket, string key)
+        {
+            lock (gate)
+            {
+                return uploads.TryGetValue(bucket + "/" + key, out byte[] data) ? data : null;
+            }
+        }
+
         JsonNode Report(Req r, string kind)
         {
             JsonObject report = new JsonObject { ["kind"] = kind, ["time"] = DateTimeOffset.UtcNow.ToUnixTimeSeconds() };

@@ -99,7 +99,8 @@ namespace UnityEngine
             return null;
         }
 
-        public Object[] LoadAllAssets() => entries.Select(e => Asset(e, typeof(Object))).Where(a => a is not null).ToArray();
+        /// An image entry gives its Texture2D and its Sprite, as a texture imported as a sprite does.
+        public Object[] LoadAllAssets() => entries.SelectMany(e => new[] { Asset(e, typeof(Object)), Asset(e, typeof(Sprite)) }).Where(a => a is not null).ToArray();
 
         public AssetBundleRequest LoadAllAssetsAsync() => new AssetBundleRequest { allAssets = LoadAllAssets(), isDone = true };
 

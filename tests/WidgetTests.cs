@@ -1,6 +1,8 @@
 using System.Collections.Generic;
 using System.Linq;
+using ApplicationManager;
 using Logic;
+using Tool;
 using UIFrame;
 using UnityEngine;
 using Xunit;
@@ -29,5 +31,49 @@ public class WidgetTests : ScriptTest
         Assert.Equal(2, steps.CurIndex);
         Player.Drag("LauncherPage/dragScroll", 0, -90);
         Assert.Equal("b", dropped);
+    }
+
+    private static string Order(Transform content)
+    {
+        return string.Concat(Enumerable.Range(0, content.childCount).Select(i => content.GetChild(i).name));
+    }
+
+    [Fact]
+    public void ModuleWidgetsCycleScrollAndMask()
+    {
+        Serve("hotfix/Course_101_3/StarQuiz.prefab", "{\"components\": [\"Logic.CourseCompetitionPage\"], \"children\": [\"complete/Text:UnityEngine.UI.Text\", "
+            + "\"Choices:Tool.CycleScrollRect\", \"Choices/Viewport:UnityEngine.UI.Mask\", \"Choices/Viewport/curContent:UnityEngine.UI.GridLayoutGroup\", "
+            + "\"Choices/Viewport/curContent/A\", \"Choices/Viewport/curContent/B\", \"Choices/Viewport/curContent/C\", \"Choices/LastBtn:UnityEngine.UI.Button\", "
+            + "\"Choices/NextBtn:UnityEngine.UI.Button\", \"Stars:Tool.ParentScrollRect\", \"Stars/Content\", \"Stars/Badge:UnityEngine.UI.Image,MaskShaderImage\", "
+            + "\"Stars/Frame:MaskShaderGraphic\"]}");
+        StartAtHome();
+        bool loaded = false;
+        HotFixHelper.RequireHotFix("Course_101_3", () => loaded = true, null);
+        Assert.True(Player.RunUntil(() => loaded, 10));
+        GameObject quiz = UIManager.GetInstance().ShowAndGetUIForm("StarQuiz").gameObject;
+
+        CycleScrollRect choices = quiz.GetComponentInChildren<CycleScrollRect>();
+        choices.curContent.sizeDelta = new Vector2(100, 300);
+        choices.Init();
+        Player.Drag("StarQuiz/Choices", 0, -120);
+        Assert.Equal("CAB", Order(choices.curContent));
+        Assert.Equal("A", choices.CurCenterItem.name);
+        Player.Click("Choices/NextBtn");
+        Assert.True(Player.RunUntil(() => Order(choices.curContent) == "BCA", 2));
+        Player.Click("Choices/LastBtn");
+        Assert.True(Player.RunUntil(() => Order(choices.curContent) == "CAB", 2));
+
+        ParentScrollRect stars = quiz.GetComponentInChildren<ParentScrollRect>();
+        stars.content = (RectTransform)stars.transform.Find("Content");
+        int moved = 0;
+        LuaManager.AddActionToScrollRect(stars, () => moved++);
+        Player.Drag("StarQuiz/Stars", 0, 50);
+        Assert.Equal(1, moved);
+        Assert.Equal(50, stars.content.anchoredPosition.y);
+
+        MaskShaderImage badge = quiz.GetComponentInChildren<MaskShaderImage>();
+        badge.image.sprite = Sprite.Create(new Texture2D(64, 64), new Rect(0, 0, 32, 16), new Vector2(0, 0));
+        badge.SetRate();
+        quiz.GetComponentInChildren<MaskShaderGraphic>().SetAllDirty();
     }
 }

@@ -15,6 +15,7 @@ using UnityEngine;
 ///   pause true|false | contact A B | web URL (a page's uniwebview:// message) | wait SECONDS | screen | quit
 ///   lua CODE (runs CODE in the Main hotfix's LuaEnv as a hotfix script runs)
 ///   video ID (plays a picture-book video as its list item plays it)
+///   course CLASS_ID PRODUCT_ID NAME TYPE (enters a course as the home's course item does)
 /// The screen is printed after each command, once it has settled. `--screen 2048x1536` sets the device's screen (a pad).
 /// </summary>
 public static class Host
@@ -97,6 +98,7 @@ public static class Host
             case "pause": Player.Pause(bool.Parse(rest)); break;
             case "contact": Player.Contact(words[0], words[1]); break;
             case "web": UniWebView.SendMessageFromPage(rest); break;
+            case "course": Singleton<ScenesManager>.getSingleton().EnterCourseByKeys(words[0], words[1], words[2], words[3]); break;
             case "wait": float end = Time.realtimeSinceStartup + Number(rest); Player.RunUntil(() => Time.realtimeSinceStartup >= end, Number(rest) + 1); break;
             case "lua": foreach (object o in Singleton<LuaManager>.getSingleton().GetLuaEnv(Singleton<ScenesManager>.getSingleton().MainHotFixKey).DoString(rest, "lua")) { Console.WriteLine("= " + o); } break;
             case "video": Video(rest); break;

@@ -19,7 +19,7 @@ namespace Logic
         TouchCourseDatas.CourseData nextCourseData;
 
         CourseVideoPage videoPlayer;
-        ProcessLoadingPage loadingPage;
+        CourseLoadingPage loadingPage;
 
         int curActionIndex;
         int ModulesCount;
@@ -55,6 +55,7 @@ namespace Logic
 			{
 			  var go =GameObject.Instantiate(new GameObject());
 			  go.name = "CourseManager";
+			  DontDestroyOnLoad(go);
 			  _Instance = go.AddComponent<CourseManager> ();
 			}
 			return _Instance;
@@ -122,7 +123,7 @@ namespace Logic
 		{
 			yield return waitSecondes;
 			videoPlayer = (CourseVideoPage)UIManager.GetInstance().ShowAndGetUIForm(UIConstant.CourseVideoPage);
-			loadingPage = (ProcessLoadingPage)UIManager.GetInstance().ShowAndGetUIForm(UIConstant.CourseLoadingPage);
+			loadingPage = (CourseLoadingPage)UIManager.GetInstance().ShowAndGetUIForm(UIConstant.CourseLoadingPage);
 
 			Core.Singleton<AudioClipManager>.getSingleton().PlayLoop("CourseLoading");
 			//异步加载 进度条
@@ -269,7 +270,7 @@ namespace Logic
 
             LogHelper.Log("OnModuleDownloadProcess value = {0}", value.ToString());
 			//最后加载页面的占比
-            loadingPage.UpdateProcess(process * 0.5f);
+            loadingPage.UpdateLoadingProcess(process * 0.5f);
         }
 
         void OnModuleDownloadError(string error)
@@ -290,7 +291,7 @@ namespace Logic
         {
 			//加载完第一个模块关闭加载页面
 			Core.Singleton<AudioClipManager>.getSingleton().StopPlay("CourseLoading");
-			UIManager.GetInstance().CloseOrReturnUIForms("CourseLoadingPanel");
+			UIManager.GetInstance().CloseOrReturnUIForms(UIConstant.CourseLoadingPage);
 			loadingPage = null;
 			StartCourseModule();
         }
@@ -357,7 +358,7 @@ namespace Logic
         {
             if (loadingPage.gameObject.activeSelf)
             {
-                loadingPage.UpdateProcess(value * 0.5f + 0.5f);
+                loadingPage.UpdateLoadingProcess(value * 0.5f + 0.5f);
             }
         }
 
@@ -510,6 +511,7 @@ namespace Logic
 			videoPlayer = null;
 			loadingPage = null;
 			_Instance = null;
+			Destroy(gameObject);
         }
 
         void ResetCourse()

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using ApplicationManager;
 using Tool;
 using static ApplicationManager.CourseDataManager;
@@ -7,12 +8,14 @@ namespace Logic
 {
     /// <summary>
     /// 课程模块 资源下载、预加载、执行、结束与释放
-    /// 模块资源是ab包,执行时运行其中的lua
+    /// 模块资源是ab包,执行时运行其中的lua并显示其中的窗体
     /// </summary>
     public class TouchCourseModule
     {
         public float _DownloadProcess;
         public CourseModule _CourseModuleData;
+        //模块ab包中的窗体
+        private string formName;
 
         public TouchCourseModule(CourseModule module)
         {
@@ -41,7 +44,7 @@ namespace Logic
                 finishCallback?.Invoke();
                 return;
             }
-            DownloadManager.getSingleton().DownloadFileByKey(AbKey, _CourseModuleData.ResUrl, HotFixDataManager.CourseResourceSavePath + "/" + AbKey, (value) =>
+            DownloadManager.getSingleton().DownloadFileByKey(AbKey, _CourseModuleData.ResUrl, HotFixDataManager.CourseResourceSavePath + "/" + AbKey + "_" + _CourseModuleData.ResUrl.GetHashCode(), (value) =>
             {
                 _DownloadProcess = value;
                 processCallback?.Invoke(value);
@@ -59,7 +62,12 @@ namespace Logic
                 finishCallback?.Invoke();
                 return;
             }
-            HotFixHelper.GotHotFixAbByURL(AbKey, _CourseModuleData.ResUrl, finishCallback, errorCallback, processCallback);
+            AssetbundleManager.getSingleton().CreateAssetbundleReturnObjs(AbKey, _CourseModuleData.ResUrl, (objs) =>
+            {
+                UnityEngine.GameObject form = objs.OfType<UnityEngine.GameObject>().FirstOrDefault(o => o.GetComponent<BaseUIForm>() != null);
+                formName = form == null ? null : form.name;
+                finishCallback?.Invoke();
+            }, errorCallback, processCallback, 0);
         }
 
         /// <summary>
@@ -72,11 +80,19 @@ namespace Logic
             {
                 AssetbundleManager.getSingleton().GetAssetbundle(AbKey).LoadMainLua();
             }
+            if (formName != null)
+            {
+                UIManager.GetInstance().ShowUIForms(formName);
+            }
         }
 
         public void Finish(Action<CourseModule> releaseAction)
         {
             releaseAction?.Invoke(_CourseModuleData);
+            if (formName != null)
+            {
+                UIManager.GetInstance().CloseOrReturnUIForms(formName);
+            }
         }
 
         public void Release()

@@ -16,6 +16,7 @@ public class BaseUIForm : MonoBehaviour
     public virtual void Display()
     {
         gameObject.SetActive(true);
+        CheckCanvasGroup();
     }
 
     /// <summary>

@@ -173,7 +173,7 @@ namespace Server
             return new JsonObject { ["page"] = 1, ["list"] = list };
         }
 
-        /// <summary>A course's modules as CourseManager.CourseModule reads them; "res" names a hotfix bundle for the module's resource.</summary>
+        /// <summary>A course's modules as CourseManager.CourseModule reads them; "res" names a hotfix bundle for the module's resource (one missing here fails to download).</summary>
         JsonArray Modules(Req r, string pid)
         {
             JsonObject course = Course(Catalogue(DataDir, r), "product_id", pid);
@@ -181,7 +181,7 @@ namespace Server
             foreach (JsonObject m in course["modules"].AsArray().Select(n => n.AsObject()))
             {
                 string res = S(m, "res");
-                string url = res != string.Empty && BundleDir(res) != null ? S(HotfixInfo(res, r), "android_url") : string.Empty;
+                string url = res == string.Empty ? string.Empty : BundleDir(res) != null ? S(HotfixInfo(res, r), "android_url") : r.Base + "/hotfix/bundle/" + res;
                 int duration = (int)m["duration"];
                 list.Add(new JsonObject
                 {
@@ -265,8 +265,8 @@ namespace Server
             });
             Api("GET", "/web/v1.0/courses/version", true, r =>
             {
-                // a course's common bundle is data/hotfix/Course_<packageType>; none answers {} (the course goes on without it)
-                string key = "Course_" + r["packageType"];
+                // a course's common bundle is data/hotfix/Course_<packageType>, else Course_<productType>; none answers {} (the course goes on without it)
+                string key = BundleDir("Course_" + r["packageType"]) != null ? "Course_" + r["packageType"] : "Course_" + r["productType"];
                 return BundleDir(key) == null ? new JsonObject() : HotfixInfo(key, r);
             });
             Api("GET", "/web/v1.0/app/version", true, r => Catalogue(DataDir, r)["app"].DeepClone());
@@ -380,7 +380,11 @@ namespace Server
             });
             Api("POST", "/web/v1.0/course/start", true, r =>
             {
-                Course(Catalogue(DataDir, r), "product_id", r.Need("pid", "812"));
+                JsonObject cat = Catalogue(DataDir, r);
+                if (!Owns(r.User, Package(cat, S(Course(cat, "product_id", r.Need("pid", "812")), "package_id"))))
+                {
+                    throw new Fail("403", "未购买该课程");
+                }
                 JsonObject rec = Progress(r);
                 rec["status"] = S(rec, "status") == "1" ? "1" : "2";
                 rec["show_status"] = "1";

@@ -121,7 +121,7 @@ namespace UnityEngine
         }
 
         /// Does the physics engine's part: the two objects (found by name or path) touch, so each one's
-        /// OnCollisionEnter(2D) and OnTriggerEnter(2D) handlers run with the other's collision or collider.
+        /// OnCollisionEnter(2D) and OnTriggerEnter(2D) handlers, then their Stay handlers, run with the other's collision or collider.
         public static void Contact(string a, string b)
         {
             GameObject ga = GameObject.Find(a) ?? throw new ArgumentException("no active object " + a);
@@ -140,6 +140,10 @@ namespace UnityEngine
                     SendIfHandled(mb, "OnCollisionEnter2D", () => new Collision2D(Collider2D.Of(other)));
                     SendIfHandled(mb, "OnTriggerEnter", () => Collider.Of(other));
                     SendIfHandled(mb, "OnTriggerEnter2D", () => Collider2D.Of(other));
+                    SendIfHandled(mb, "OnCollisionStay", () => new Collision(Collider.Of(other)));
+                    SendIfHandled(mb, "OnCollisionStay2D", () => new Collision2D(Collider2D.Of(other)));
+                    SendIfHandled(mb, "OnTriggerStay", () => Collider.Of(other));
+                    SendIfHandled(mb, "OnTriggerStay2D", () => Collider2D.Of(other));
                 }
             }
         }

@@ -31,7 +31,7 @@ namespace Logic
                 Template = this.transform.Find("Template").gameObject;
             Template.SetActive(false);
 
-            speedToggles = Template.GetComponentsInChildren<Toggle>();
+            speedToggles = Template.GetComponentsInChildren<Toggle>(true);
             if(toggleGroup == null)
                 toggleGroup = GetComponent<ToggleGroup>();
 

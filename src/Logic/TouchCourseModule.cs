@@ -16,6 +16,9 @@ namespace Logic
         public CourseModule _CourseModuleData;
         //模块ab包中的窗体
         private string formName;
+        private bool preloaded;
+        //预加载完成前执行的模块 预加载完成后运行
+        private Action runAfterPreload;
 
         public TouchCourseModule(CourseModule module)
         {
@@ -66,28 +69,40 @@ namespace Logic
             {
                 UnityEngine.GameObject form = objs.OfType<UnityEngine.GameObject>().FirstOrDefault(o => o.GetComponent<BaseUIForm>() != null);
                 formName = form == null ? null : form.name;
+                preloaded = true;
                 finishCallback?.Invoke();
+                runAfterPreload?.Invoke();
             }, errorCallback, processCallback, 0);
         }
 
         /// <summary>
-        /// 执行模块 运行资源中的lua
+        /// 执行模块 运行资源中的lua并显示窗体
         /// </summary>
         public void Excute(Action<CourseModule> excuteAction)
         {
             excuteAction?.Invoke(_CourseModuleData);
-            if (HasRes && AssetbundleManager.getSingleton().GetAssetbundle(AbKey) != null)
+            if (!HasRes)
             {
-                AssetbundleManager.getSingleton().GetAssetbundle(AbKey).LoadMainLua();
+                return;
             }
-            if (formName != null)
+            runAfterPreload = () =>
             {
-                UIManager.GetInstance().ShowUIForms(formName);
+                runAfterPreload = null;
+                AssetbundleManager.getSingleton().GetAssetbundle(AbKey).LoadMainLua();
+                if (formName != null)
+                {
+                    UIManager.GetInstance().ShowUIForms(formName);
+                }
+            };
+            if (preloaded)
+            {
+                runAfterPreload();
             }
         }
 
         public void Finish(Action<CourseModule> releaseAction)
         {
+            runAfterPreload = null;
             releaseAction?.Invoke(_CourseModuleData);
             if (formName != null)
             {

@@ -29,6 +29,14 @@ public class CourseTests : AppTest
         Assert.True(Player.RunUntil(() => server.RequestLog().Contains(line), 10), "not requested: " + line);
     }
 
+    /// <summary>Starts at home as a user who has bought the special course 401, whose modules are forms.</summary>
+    private Server.User StartAsBuyer()
+    {
+        Server.User user = StartAtHome();
+        user.Purchases["order_1"] = "4";
+        return user;
+    }
+
     /// <summary>What a module's script calls when its module is done.</summary>
     private static void CompleteModule()
     {
@@ -63,16 +71,16 @@ public class CourseTests : AppTest
     [Fact]
     public void ACourseQuitInTheMiddleResumesAtItsRecordedModule()
     {
-        Server.User user = StartAtHome();
-        Enter("1003", "103");
+        Server.User user = StartAsBuyer();
+        Enter("4001", "401");
         Await(" BallInteraction");
         CompleteModule();
         Await(" BallBucket");
         CourseManager.GetInstance().QuitCourse();
         Await(" CourseListPage");
-        Assert.Equal(2, PlayerPrefs.GetInt("103" + user.Id));
+        Assert.Equal(2, PlayerPrefs.GetInt("401" + user.Id));
 
-        Enter("1003", "103");
+        Enter("4001", "401");
         Assert.True(Player.RunUntil(() => Player.Screen().Contains(" Ball"), 20));
         Assert.Contains(" BallBucket", Player.Screen());
     }
@@ -85,7 +93,7 @@ public class CourseTests : AppTest
         Await("进入失败,请重新刷新页面");
         Assert.DoesNotContain("CourseVideoPage", Player.Screen());
 
-        Enter("4001", "401");
+        Enter("2001", "201");
         Await("获取信息失败,需退出重试");
         AwaitRequest("POST /web/v1.0/course/start 403");
         Player.Click("GlobalSelectionWindowPage/Btn1");
@@ -206,10 +214,10 @@ public class CourseTests : AppTest
     [Fact]
     public void TheModuleFormsShowWithTheirPartsAndScripts()
     {
-        StartAtHome();
+        StartAsBuyer();
         int bucket = 0;
         Singleton<Notification>.getSingleton().AddObserver(1, o => bucket++);
-        Enter("1003", "103");
+        Enter("4001", "401");
         Await(" BallInteraction");
         AwaitRequest("POST /web/v1.0/live/user/action/video 200");
         CompleteModule();

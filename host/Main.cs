@@ -16,6 +16,7 @@ using UnityEngine;
 ///   lua CODE (runs CODE in the Main hotfix's LuaEnv as a hotfix script runs)
 ///   video ID (plays a picture-book video as its list item plays it)
 ///   course CLASS_ID PRODUCT_ID NAME TYPE (enters a course as the home's course item does)
+///   open KEY | close KEY (a main page's hotfix) | pop TYPE TIMES [URL] (the home pop-up) | buy (the home's purchase)
 /// The screen is printed after each command, once it has settled. `--screen 2048x1536` sets the device's screen (a pad).
 /// </summary>
 public static class Host
@@ -102,6 +103,11 @@ public static class Host
             case "wait": float end = Time.realtimeSinceStartup + Number(rest); Player.RunUntil(() => Time.realtimeSinceStartup >= end, Number(rest) + 1); break;
             case "lua": foreach (object o in Singleton<LuaManager>.getSingleton().GetLuaEnv(Singleton<ScenesManager>.getSingleton().MainHotFixKey).DoString(rest, "lua")) { Console.WriteLine("= " + o); } break;
             case "video": Video(rest); break;
+            case "open": Singleton<MainPagesHotfixManager>.getSingleton().ShowHotfixUI(rest); break;
+            case "close": Singleton<MainPagesHotfixManager>.getSingleton().CloseHotfixUI(rest); break;
+            case "pop": ((HomePopWindow)UIManager.GetInstance().ShowAndGetUIForm(UIConstant.HomePopWindow)).ShowNSwitchMsg(int.Parse(words[0]), int.Parse(words[1]), words.Length > 2 ? words[2] : null); break;
+            case "buy": GameObject shop = GameObject.Find("HomeIAPPurchase") ?? new GameObject("HomeIAPPurchase"); HomeIAPPurchase iap = shop.GetComponent<HomeIAPPurchase>() ?? shop.AddComponent<HomeIAPPurchase>();
+                iap.Init(); Player.RunUntil(() => false, 0.1f); iap.OnPurchaseClicked("1"); break;
             case "screen": case "": break;
             default: throw new ArgumentException("unknown command " + parts[0]);
         }

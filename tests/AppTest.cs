@@ -18,13 +18,31 @@ public abstract class AppTest : IDisposable
 
     protected AppTest()
     {
-        server = Server.App.Start("http://127.0.0.1:0");
+        server = Server.App.Start("http://127.0.0.1:0", CopyOfServerData());
         StringConstant.HTTPRequestHead = server.Url;
-        Player.Reset(Directory.CreateTempSubdirectory("program-test").FullName);
+        Reset(Directory.CreateTempSubdirectory("program-test").FullName);
+    }
+
+    /// <summary>An empty scene and fresh singletons on the data folder: the app restarted when it is the one it had.</summary>
+    protected static void Reset(string dataFolder)
+    {
+        Player.Reset(dataFolder);
         foreach (Type type in typeof(Host).Assembly.GetTypes().Where(t => t.BaseType != null && t.BaseType.IsGenericType && t.BaseType.GetGenericTypeDefinition() == typeof(Singleton<>)))
         {
             type.BaseType.GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
         }
+    }
+
+    /// <summary>A fresh copy of the server's shipped data folder (the server keeps its state there).</summary>
+    private static string CopyOfServerData()
+    {
+        string from = Path.Combine(AppContext.BaseDirectory, "data"), to = Directory.CreateTempSubdirectory("server-data").FullName;
+        foreach (string file in Directory.GetFiles(from, "*", SearchOption.AllDirectories).Where(f => Path.GetFileName(f) != "state.json"))
+        {
+            Directory.CreateDirectory(Path.GetDirectoryName(Path.Combine(to, Path.GetRelativePath(from, file))));
+            File.Copy(file, Path.Combine(to, Path.GetRelativePath(from, file)));
+        }
+        return to;
     }
 
     /// <summary>What an earlier run saved for its logged-in user.</summary>
@@ -47,6 +65,7 @@ public abstract class AppTest : IDisposable
     protected Server.User StartAtHome(string mobile = "13800000001")
     {
         Server.User user = server.AddUser(mobile, "union_" + mobile);
+        user.WxImgurl = server.Url + "/img/wx_" + mobile + ".png";
         StoreUser(user, user.Token);
         Start();
         Await(" HomePage");

@@ -54,7 +54,7 @@ public class StartTests : AppTest
         server.Dispose();
         Start();
         Await("启动出错,请点击重试");
-        server = Server.App.Start(url);
+        server = Server.App.Start(url, server.DataDir);
         Player.Click("GlobalSelectionWindowPage/Btn1");
         Await(" LoginPage");
     }

@@ -6,9 +6,11 @@
 //     "children": ["Mulitplier/Image", "Top/Title:UnityEngine.UI.Text,UnityEngine.UI.Button"],
 //                                                             // child paths to create (each segment a GameObject); after ':' the components of the last one
 //     "sizes": {"IfArray": 4},                                // lengths of array/List fields, by field name (default 0)
-//     "calls": {"CloseBtn": {"click": "ClosePage"}}          // the prefab's persistent listeners: a tap ("click"), press ("down") or
+//     "calls": {"CloseBtn": {"click": "ClosePage"}},         // the prefab's persistent listeners: a tap ("click"), press ("down") or
 //                                                             // release ("up") on the object at the path calls that public method of the
 //                                                             // nearest component up from it that has one (a Button's onClick, an EventTrigger)
+//     "values": {"NickInput": {"characterLimit": 8}, "scrollRect": {"content": "scrollRect/Viewport/Content"}}
+//                                                             // inspector values of the components on a child ("" the root): JSON values, or a child path for a reference
 //   }
 // Every object gets a RectTransform (the root's stretched over its parent, the others 100x100). The template is named after the file, is not in the scene and gets no lifecycle
 // calls. Then each null serialized field (public or [SerializeField]) declared by the program's own component classes
@@ -86,6 +88,29 @@ namespace UnityEngine
                         foreach (JsonProperty e in call.Value.EnumerateObject())
                         {
                             typeof(PrefabCalls).GetField(e.Name).SetValue(wired, e.Value.GetString());
+                        }
+                    }
+                }
+                if (doc.TryGetProperty("values", out JsonElement values))
+                {
+                    foreach (JsonProperty target in values.EnumerateObject())
+                    {
+                        GameObject go = target.Name == "" ? root : root.transform.Find(target.Name).gameObject;
+                        foreach (JsonProperty value in target.Value.EnumerateObject())
+                        {
+                            Component c = go.GetComponents<Component>().First(x => x.GetType().GetProperty(value.Name) is not null || x.GetType().GetField(value.Name) is not null);
+                            PropertyInfo p = c.GetType().GetProperty(value.Name);
+                            Type type = p?.PropertyType ?? c.GetType().GetField(value.Name).FieldType;
+                            GameObject referenced = type.IsSubclassOf(typeof(Object)) ? root.transform.Find(value.Value.GetString()).gameObject : null;
+                            object v = referenced is null ? value.Value.Deserialize(type) : type == typeof(GameObject) ? referenced : referenced.GetComponent(type);
+                            if (p is not null)
+                            {
+                                p.SetValue(c, v);
+                            }
+                            else
+                            {
+                                c.GetType().GetField(value.Name).SetValue(c, v);
+                            }
                         }
                     }
                 }

@@ -7,14 +7,14 @@ using UnityEngine.Video;
 namespace UnityEngine
 {
     /// Files live in Path.Combine(AppContext.BaseDirectory, "Resources"):
-    /// <path>.txt|.json|.bytes is a TextAsset, <path>.prefab a placeholder prefab (see Prefabs),
+    /// <path>.txt|.json|.bytes|.xml is a TextAsset, <path>.prefab a placeholder prefab (see Prefabs),
     /// <path>.png|.jpg a Texture2D (or Sprite) with those bytes, <path>.mp3 (or another art file AssetBundle knows) a blank
     /// asset of its kind; an art type (Sprite, Texture2D, AudioClip,
     /// VideoClip, Material, Shader) asked for by type is a blank placeholder named after the last path segment.
     public static class Resources
     {
         static readonly Dictionary<string, Object> cache = new Dictionary<string, Object>();
-        static readonly string[] textExtensions = { ".txt", ".json", ".bytes" };
+        static readonly string[] textExtensions = { ".txt", ".json", ".bytes", ".xml" };
         static readonly string[] imageExtensions = { ".png", ".jpg" };
 
         public static Object Load(string path) => Load(path, typeof(Object));

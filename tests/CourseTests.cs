@@ -150,7 +150,7 @@ public class CourseTests : AppTest
     }
 
     [Fact]
-    public void TheSpeedChoicesShowForADoneCourse()
+    public void TheSpeedChoicesShowForADoneCourseAndTheSkipsInADevelopmentBuild()
     {
         StartAtHome();
         MediaPlayer.Durations[server.Url + Video] = 60;
@@ -165,6 +165,42 @@ public class CourseTests : AppTest
         Assert.Equal(2f, media.Control.GetPlaybackRate());
         Assert.DoesNotContain(" Template", Player.Screen());
         Assert.Contains(" Mulitplier", Player.Screen());
+
+        Player.Click("CourseVideoPage/SpeedUpBtn");
+        Player.Click("CourseVideoPage/JumpBtn");
+        Assert.Equal(2f, media.Control.GetPlaybackRate());
+        Assert.False(Shows(" CourseListPage", 1));
+        StringConstant.IsDevelopmentEnvironment = true;
+        try
+        {
+            Player.Click("CourseVideoPage/SpeedUpBtn");
+            Assert.Equal(1f, media.Control.GetPlaybackRate());
+            Player.Click("CourseVideoPage/SpeedUpBtn");
+            Assert.Equal(4f, media.Control.GetPlaybackRate());
+            Player.Click("CourseVideoPage/JumpBtn");
+            Await(" CourseListPage");
+        }
+        finally
+        {
+            StringConstant.IsDevelopmentEnvironment = false;
+        }
+    }
+
+    [Fact]
+    public void TheHeadPanelsVideoEndsItsModule()
+    {
+        StartAtHome();
+        Enter("1002", "102", 60);
+        Await(" ExitBtn");
+        // the head video that the panel's prefab names
+        CourseVideoHeadPanel head = (CourseVideoHeadPanel)UIManager.GetInstance().ShowAndGetUIForm(UIConstant.CourseVideoHeadPanel);
+        string clip = Path.Combine(Application.persistentDataPath, "head.mp4");
+        File.WriteAllBytes(clip, new byte[0]);
+        MediaPlayer.Durations[clip] = 2;
+        head.mediaPlayer.OpenVideoFromFile(MediaPlayer.FileLocation.AbsolutePathOrURL, clip, false);
+        head.mediaPlayer.Play();
+        Await(" CourseListPage");
+        Assert.DoesNotContain("CourseVideoHeadPanel", Player.Screen());
     }
 
     [Fact]
@@ -240,7 +276,10 @@ public class CourseTests : AppTest
         StartAtHome();
         Singleton<MainPagesHotfixManager>.getSingleton().ShowHotfixUI(UIConstant.CourseListPage);
         Await(" CourseListPage");
-        AwaitRequest("GET /web/v1.0/mycourse 200");
+        foreach (string list in new[] { "mycourse", "commentedcourse/1", "commentedcourse/origine/1001/detail", "chinesecourse/2", "chinesecourse/chinese_shici/2001", "visitorcourse?type=4", "tyk" })
+        {
+            AwaitRequest("GET /web/v1.0/" + list + " 200");
+        }
         UIManager.GetInstance().CloseOrReturnUIForms(UIConstant.CourseListPage);
         Singleton<Notification>.getSingleton().Post(GameConstant.APP_CONTROL_ENTER_COURSELISTPAGE, null);
         Await(" CourseListPage");

@@ -94,7 +94,7 @@ public class HotfixTests : ScriptTest
         Serve("hotfix/SettingPage/SettingPageDispose.lua.txt", "print('SettingPage disposed ' .. SettingPage)");
         Serve("hotfix/SettingPage/SettingPage.prefab", "{\"components\": [\"SettingPage\"], \"children\": [\"FromBundle\"]}");
         StartAtHome();
-        Lua("pages = CS.ApplicationManager.MainPagesHotfixManager() pages:ShowHotfixUI('SettingPage')");
+        Host.Run("lua pages = CS.ApplicationManager.MainPagesHotfixManager() pages:ShowHotfixUI('SettingPage')");
         Await("FromBundle");
         Assert.Equal(1L, LuaManager.getSingleton().GetLuaEnv("SettingPage").DoString("return SettingPage")[0]);
 

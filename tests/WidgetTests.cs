@@ -74,6 +74,8 @@ public class WidgetTests : ScriptTest
         MaskShaderImage badge = quiz.GetComponentInChildren<MaskShaderImage>();
         badge.image.sprite = Sprite.Create(new Texture2D(64, 64), new Rect(0, 0, 32, 16), new Vector2(0, 0));
         badge.SetRate();
+        Assert.True(LuaManager.ToUIPointFromScreenPoints(badge.transform, stars.transform.position + new Vector3(10, 20)));
+        Assert.Equal(new Vector2(10, 20), ((RectTransform)badge.transform).anchoredPosition);
         quiz.GetComponentInChildren<MaskShaderGraphic>().SetAllDirty();
     }
 }

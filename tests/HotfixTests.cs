@@ -151,7 +151,7 @@ public class HotfixTests : ScriptTest
     public void LuaDrivesTheWrappedForms()
     {
         StartAtHome();
-        foreach ((string name, string field) in new[] { ("WebViewPage", "BackBtn"), ("SMSNumberPage", "GetCaptchaBtn"), ("CourseRankingPage", "title_icon"), ("EditSexPanel", "boyBtn"), ("EditUserIconPanel", "OpenAlbumBtn") })
+        foreach ((string name, string field) in new[] { ("WebViewPage", "BackBtn"), ("SMSNumberPage", "GetCaptchaBtn"), ("CourseVideoPage", "ExitBtn"), ("CourseRankingPage", "title_icon"), ("EditSexPanel", "boyBtn"), ("EditUserIconPanel", "OpenAlbumBtn") })
         {
             BaseUIForm form = UIManager.GetInstance().ShowAndGetUIForm(name);
             Give("form", form);

@@ -41,11 +41,6 @@ public class WidgetTests : ScriptTest
     [Fact]
     public void ModuleWidgetsCycleScrollAndMask()
     {
-        Serve("hotfix/Course_101_3/StarQuiz.prefab", "{\"components\": [\"Logic.CourseCompetitionPage\"], \"children\": [\"complete/Text:UnityEngine.UI.Text\", "
-            + "\"Choices:Tool.CycleScrollRect\", \"Choices/Viewport:UnityEngine.UI.Mask\", \"Choices/Viewport/curContent:UnityEngine.UI.GridLayoutGroup\", "
-            + "\"Choices/Viewport/curContent/A\", \"Choices/Viewport/curContent/B\", \"Choices/Viewport/curContent/C\", \"Choices/LastBtn:UnityEngine.UI.Button\", "
-            + "\"Choices/NextBtn:UnityEngine.UI.Button\", \"Stars:Tool.ParentScrollRect\", \"Stars/Content\", \"Stars/Badge:UnityEngine.UI.Image,MaskShaderImage\", "
-            + "\"Stars/Frame:MaskShaderGraphic\"]}");
         StartAtHome();
         bool loaded = false;
         HotFixHelper.RequireHotFix("Course_101_3", () => loaded = true, null);

@@ -17,11 +17,11 @@ public class CourseTests : AppTest
 {
     private const string Video = "/files/video/sample.mp4";
 
-    /// <summary>Enters a course by its keys; its videos last the given seconds.</summary>
-    private void Enter(string classId, string productId, float videoSeconds = 3)
+    /// <summary>Enters a course by its keys (a science course unless said); its videos last the given seconds.</summary>
+    private void Enter(string classId, string productId, float videoSeconds = 3, string type = "科学课")
     {
         MediaPlayer.Durations[server.Url + Video] = videoSeconds;
-        Singleton<ScenesManager>.getSingleton().EnterCourseByKeys(classId, productId, "课程" + productId, "科学课");
+        Singleton<ScenesManager>.getSingleton().EnterCourseByKeys(classId, productId, "课程" + productId, type);
     }
 
     private void AwaitRequest(string line)
@@ -49,6 +49,7 @@ public class CourseTests : AppTest
         Server.User user = StartAtHome();
         Enter("1001", "101");
         Await(" CourseLoadingPage");
+        Assert.Contains("Audio: CourseLoading", Player.Screen());
         Await(" SpringScaleExperiment");
         Assert.DoesNotContain("CourseLoadingPage", Player.Screen());
         string[] log = server.RequestLog();
@@ -72,7 +73,7 @@ public class CourseTests : AppTest
     public void ACourseQuitInTheMiddleResumesAtItsRecordedModule()
     {
         Server.User user = StartAsBuyer();
-        Enter("4001", "401");
+        Enter("4001", "401", type: "专题课");
         Await(" BallInteraction");
         CompleteModule();
         Await(" BallBucket");
@@ -80,7 +81,7 @@ public class CourseTests : AppTest
         Await(" CourseListPage");
         Assert.Equal(2, PlayerPrefs.GetInt("401" + user.Id));
 
-        Enter("4001", "401");
+        Enter("4001", "401", type: "专题课");
         Assert.True(Player.RunUntil(() => Player.Screen().Contains(" Ball"), 20));
         Assert.Contains(" BallBucket", Player.Screen());
     }
@@ -253,8 +254,9 @@ public class CourseTests : AppTest
         StartAsBuyer();
         int bucket = 0;
         Singleton<Notification>.getSingleton().AddObserver(1, o => bucket++);
-        Enter("4001", "401");
+        Enter("4001", "401", type: "专题课");
         Await(" BallInteraction");
+        Assert.DoesNotContain(server.RequestLog(), l => l.StartsWith("GET /hotfix/bundle/Course_%E4%B8%93"));
         AwaitRequest("POST /web/v1.0/live/user/action/video 200");
         CompleteModule();
         Await(" BallBucket");

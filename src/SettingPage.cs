@@ -33,7 +33,7 @@ public class SettingPage : BaseUIForm
     {
         UIManager.GetInstance().ResetForms();
         LoginUserManager.getSingleton().ClearUserInfo();
-        UIManager.GetInstance().ShowUIForms(UIConstant.LauncherPage);//把主页关掉，打开登录页面
+        (UIManager.GetInstance().ShowAndGetUIForm(UIConstant.LauncherPage) as Logic.LauncherPage).Init();//把主页关掉，打开登录页面
     }
 
     void Back()

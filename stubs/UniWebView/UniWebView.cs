@@ -31,7 +31,7 @@ public class UniWebView : MonoBehaviour
     public event ShouldCloseDelegate OnShouldClose;
     public event KeyCodeReceivedDelegate OnKeyCodeReceived;
     public event OreintationChangedDelegate OnOreintationChanged;
-    /// <summary>Never raised: the stand-in's page process does not die.</summary>
+    /// <summary>Raised by TerminateContentProcesses (the system ending the page processes).</summary>
     public event WebContentProcessTerminatedDelegate OnWebContentProcessTerminated;
 
     /// <summary>Android's WebViewClient.ERROR_CONNECT, given when the page gets no HTTP answer.</summary>
@@ -66,6 +66,15 @@ public class UniWebView : MonoBehaviour
             }
         }
         return received;
+    }
+
+    /// <summary>Stand-in only, the system's part: ends the page process of every web view that has loaded a page.</summary>
+    public static void TerminateContentProcesses()
+    {
+        foreach (UniWebView view in loaded.ToArray())
+        {
+            view.OnWebContentProcessTerminated?.Invoke(view);
+        }
     }
 
     public void Load(string url)

@@ -78,6 +78,18 @@ public abstract class AppTest : IDisposable
         return Player.RunUntil(() => Player.Screen().Contains(text), seconds);
     }
 
+    /// <summary>How many times the server logged the request line.</summary>
+    protected int Requests(string line)
+    {
+        return server.RequestLog().Count(l => l == line);
+    }
+
+    /// <summary>Runs the player loop until the server logs a request line that contains the text.</summary>
+    protected bool Requested(string line)
+    {
+        return Player.RunUntil(() => server.RequestLog().Any(l => l.Contains(line)), 10);
+    }
+
     protected void Await(string text)
     {
         Assert.True(Shows(text), "not shown: " + text + "\n" + Player.Screen());

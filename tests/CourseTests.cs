@@ -26,7 +26,7 @@ public class CourseTests : AppTest
 
     private void AwaitRequest(string line)
     {
-        Assert.True(Player.RunUntil(() => server.RequestLog().Contains(line), 10), "not requested: " + line);
+        Assert.True(Player.RunUntil(() => Requests(line) > 0, 10), "not requested: " + line);
     }
 
     /// <summary>Starts at home as a user who has bought the special course 401, whose modules are forms.</summary>

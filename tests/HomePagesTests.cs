@@ -10,11 +10,6 @@ using Xunit;
 /// </summary>
 public class HomePagesTests : AppTest
 {
-    private bool Requested(string line, float seconds = 10)
-    {
-        return Player.RunUntil(() => server.RequestLog().Any(l => l.Contains(line)), seconds);
-    }
-
     /// <summary>Opens a user-centre page in the web view and waits for it to load.</summary>
     private void OpenWebPage()
     {

@@ -134,7 +134,7 @@ public class HotfixTests : ScriptTest
         HttpWrapper.HttpMsg[] got = Lua("return got.banner, got.recommend, got.courses, got.videos").Cast<HttpWrapper.HttpMsg>().ToArray();
         Assert.Equal(new[] { 2, 2, 2, 2 }, got.Select(m => m.GetDataWrapFromResult("list").Count));
         Assert.Equal("影子去哪了", got[3].GetStringFromResult("list", "1", "name"));
-        Assert.True(Player.RunUntil(() => server.RequestLog().Contains("POST /web/v1.0/live/user/action/video 200"), 5));
+        Assert.True(Player.RunUntil(() => Requests("POST /web/v1.0/live/user/action/video 200") > 0, 5));
 
         object[] video = Lua(@"local video = CS.ApplicationManager.CourseDataManager.VideoCourseDatas.CourseData()
             video.name = 'rain' return video, video.name, CS.Core.AssetState.Ready, CS.Core.AssetLoadType.AssetBundle,
@@ -235,7 +235,7 @@ public class HotfixTests : ScriptTest
         error = null;
         HotFixHelper.GotHotFixAbByURL("Gone", server.Url + "/hotfix/bundle/Gone", null, (err) => error = err);
         Assert.True(Player.RunUntil(() => error != null, 10));
-        Assert.Equal(4, server.RequestLog().Count(l => l == "GET /hotfix/bundle/Gone 404"));
+        Assert.Equal(4, Requests("GET /hotfix/bundle/Gone 404"));
 
         HttpWrapper.HttpMsg version = null;
         HotFixDataManager.GetHotfixVersion((msg) => version = msg, null);

@@ -16,11 +16,6 @@ public class RulesTests : AppTest
     private string error;
     private HttpWrapper.HttpMsg answer;
 
-    private int Requests(string line)
-    {
-        return server.RequestLog().Count(l => l == line);
-    }
-
     [Fact]
     public void HttpWrapperTellsServerErrorsAndRetriesUnreadableAnswers()
     {

@@ -18,11 +18,6 @@ public class ServicesTests : ScriptTest
         return GameObject.Find("AudioSourceContent").GetComponentsInChildren<AudioSource>().FirstOrDefault(s => s.clip != null && s.clip.name == clip && s.isPlaying);
     }
 
-    private int Requests(string line)
-    {
-        return server.RequestLog().Count(l => l == line);
-    }
-
     [Fact]
     public void SoundsPlayOnceLoopAndStop()
     {

@@ -23,11 +23,6 @@ public class UserCentreTests : AppTest
         return user;
     }
 
-    private bool Requested(string line)
-    {
-        return Player.RunUntil(() => server.RequestLog().Any(l => l.Contains(line)), 10);
-    }
-
     [Fact]
     public void OpenShowsAMainPageFromItsHotfixAndCloseRemovesIt()
     {

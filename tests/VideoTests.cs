@@ -54,7 +54,7 @@ public class VideoTests : AppTest
 
     private bool Reported(string line)
     {
-        return Player.RunUntil(() => server.RequestLog().Contains(line), 5);
+        return Player.RunUntil(() => Requests(line) > 0, 5);
     }
 
     [Fact]
@@ -115,7 +115,7 @@ public class VideoTests : AppTest
         Host.Run("video 301");
         Await("MsgText [Text \"加载失败，请检查网络\"]");
         Player.Click("GlobalSelectionWindowPage/Btn1");
-        Assert.True(Player.RunUntil(() => server.RequestLog().Count(l => l == "GET /files/video/sample.mp4 404") == 2, 5));
+        Assert.True(Player.RunUntil(() => Requests("GET /files/video/sample.mp4 404") == 2, 5));
     }
 
     [Fact]

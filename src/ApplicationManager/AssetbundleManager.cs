@@ -36,8 +36,7 @@ namespace ApplicationManager
 		                                                   int SubResCount)
 		{
 			LogHelper.Log ("key={0};url={1};",key,url);
-			string savepath = HotFixDataManager.CourseResourceSavePath + "/" + key+"_"+url.GetHashCode();
-			var data = new AssetbundleData(key, url, savepath, finishCallback, failedCallback, processCallback,SubResCount);
+			var data = new AssetbundleData(key, url, SavePath(key, url), finishCallback, failedCallback, processCallback,SubResCount);
 			AddAssetbundle(data);
 			return data;
 		}
@@ -62,6 +61,14 @@ namespace ApplicationManager
 			},failedCallback,processCallback,SubResCount);
 		}
 			
+
+		/// <summary>
+		/// ab包的本地保存路径
+		/// </summary>
+		public static string SavePath(string key, string url)
+		{
+			return HotFixDataManager.CourseResourceSavePath + "/" + key+"_"+url.GetHashCode();
+		}
 
 		/// <summary>
 		/// 获取一个AB

@@ -47,7 +47,7 @@ namespace Logic
                 finishCallback?.Invoke();
                 return;
             }
-            DownloadManager.getSingleton().DownloadFileByKey(AbKey, _CourseModuleData.ResUrl, HotFixDataManager.CourseResourceSavePath + "/" + AbKey + "_" + _CourseModuleData.ResUrl.GetHashCode(), (value) =>
+            DownloadManager.getSingleton().DownloadFileByKey(AbKey, _CourseModuleData.ResUrl, AssetbundleManager.SavePath(AbKey, _CourseModuleData.ResUrl), (value) =>
             {
                 _DownloadProcess = value;
                 processCallback?.Invoke(value);

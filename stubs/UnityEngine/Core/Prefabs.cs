@@ -60,11 +60,7 @@ namespace UnityEngine
                     foreach (string entry in children.EnumerateArray().Select(c => c.GetString()))
                     {
                         string[] parts = entry.Split(':');
-                        GameObject go = root;
-                        foreach (string segment in parts[0].Split('/'))
-                        {
-                            go = go.transform.Find(segment)?.gameObject ?? NewObject(segment, go);
-                        }
+                        GameObject go = Child(root, parts[0]);
                         if (parts.Length > 1)
                         {
                             listed.AddRange(AddComponents(go, parts[1].Split(',').Select(t => t.Trim())));
@@ -79,12 +75,7 @@ namespace UnityEngine
                 {
                     foreach (JsonProperty call in calls.EnumerateObject())
                     {
-                        GameObject go = root;
-                        foreach (string segment in call.Name.Split('/'))
-                        {
-                            go = go.transform.Find(segment)?.gameObject ?? NewObject(segment, go);
-                        }
-                        PrefabCalls wired = go.AddComponent<PrefabCalls>();
+                        PrefabCalls wired = Child(root, call.Name).AddComponent<PrefabCalls>();
                         foreach (JsonProperty e in call.Value.EnumerateObject())
                         {
                             typeof(PrefabCalls).GetField(e.Name).SetValue(wired, e.Value.GetString());
@@ -151,6 +142,17 @@ namespace UnityEngine
                 }
                 return t;
             }
+        }
+
+        /// The object at the '/'-separated path below root, made where missing.
+        static GameObject Child(GameObject root, string path)
+        {
+            GameObject go = root;
+            foreach (string segment in path.Split('/'))
+            {
+                go = go.transform.Find(segment)?.gameObject ?? NewObject(segment, go);
+            }
+            return go;
         }
 
         static GameObject NewObject(string name, GameObject parent)

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Concurrent;
 using System.Globalization;
+using System.Linq;
 using System.Threading;
 using ApplicationManager;
 using com.mob.mobpush;
@@ -13,7 +14,8 @@ using UnityEngine;
 /// with the console as screen and touch. One command a line on standard input:
 ///   click PATH | type PATH TEXT | toggle PATH | drag PATH DX DY | key KEYCODE
 ///   pause true|false | contact A B | web URL (a page's uniwebview:// message) | wait SECONDS | screen | quit
-///   lua CODE (runs CODE in the Main hotfix's LuaEnv as a hotfix script runs)
+///   lua CODE (runs CODE as a hotfix script runs: in the Main hotfix's LuaEnv, in a course in the common course hotfix's,
+///     else in the running module's, the first module bundle loaded, as the next one only preloads)
 ///   video ID (plays a picture-book video as its list item plays it)
 ///   course CLASS_ID PRODUCT_ID NAME TYPE (enters a course as the home's course item does)
 ///   open KEY | close KEY (a main page's hotfix) | pop TYPE TIMES [URL] (the home pop-up) | buy (the home's purchase)
@@ -101,7 +103,11 @@ public static class Host
             case "web": UniWebView.SendMessageFromPage(rest); break;
             case "course": Singleton<ScenesManager>.getSingleton().EnterCourseByKeys(words[0], words[1], words[2], words[3]); break;
             case "wait": float end = Time.realtimeSinceStartup + Number(rest); Player.RunUntil(() => Time.realtimeSinceStartup >= end, Number(rest) + 1); break;
-            case "lua": foreach (object o in Singleton<LuaManager>.getSingleton().GetLuaEnv(Singleton<ScenesManager>.getSingleton().MainHotFixKey).DoString(rest, "lua")) { Console.WriteLine("= " + o); } break;
+            case "lua": LuaManager lua = Singleton<LuaManager>.getSingleton();
+                XLua.LuaEnv env = new[] { Singleton<ScenesManager>.getSingleton().MainHotFixKey ?? string.Empty, "CourseHotFix" }
+                    .Concat(lua.LuaEnvListDic.Keys.Where(k => k.StartsWith("CourseModule_"))).Select(lua.GetLuaEnv).FirstOrDefault(e => e != null);
+                if (env == null) { Console.WriteLine("no LuaEnv is loaded"); break; }
+                foreach (object o in env.DoString(rest, "lua")) { Console.WriteLine("= " + o); } break;
             case "video": Video(rest); break;
             case "open": Singleton<MainPagesHotfixManager>.getSingleton().ShowHotfixUI(rest); break;
             case "close": Singleton<MainPagesHotfixManager>.getSingleton().CloseHotfixUI(rest); break;

@@ -70,6 +70,17 @@ public class CourseTests : AppTest
     }
 
     [Fact]
+    public void TheConsoleLuaEndsAFormModuleInTheCoursesLuaEnv()
+    {
+        StartAtHome();
+        Enter("1001", "101");
+        Await(" SpringScaleExperiment");
+        Host.Run("lua CS.Logic.CourseManager.GetInstance():OnModuleComplete()");
+        Await(" StarQuiz");
+        Assert.DoesNotContain("SpringScaleExperiment", Player.Screen());
+    }
+
+    [Fact]
     public void ACourseQuitInTheMiddleResumesAtItsRecordedModule()
     {
         Server.User user = StartAsBuyer();

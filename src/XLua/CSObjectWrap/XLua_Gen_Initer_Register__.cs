@@ -24,6 +24,7 @@ namespace XLua.CSObjectWrap
         {
                     translator.DelayWrapLoader(typeof(ApplicationManager.CourseDataManager), ApplicationManagerCourseDataManagerWrap.__Register);
                     translator.DelayWrapLoader(typeof(ApplicationManager.CourseDataManager.VideoCourseDatas.CourseData), ApplicationManagerCourseDataManagerVideoCourseDatasCourseDataWrap.__Register);
+                    translator.DelayWrapLoader(typeof(Logic.CourseManager), LogicCourseManagerWrap.__Register);
                     translator.DelayWrapLoader(typeof(Core.AssetState), CoreAssetStateWrap.__Register);
                     translator.DelayWrapLoader(typeof(Core.AssetLoadType), CoreAssetLoadTypeWrap.__Register);
         }

@@ -49,7 +49,7 @@ public abstract class ScriptTest : AppTest, IDisposable
         KeraLua.Lua.FromIntPtr(env.rawL).SetGlobal(name);
     }
 
-    /// <summary>As the host's `lua` command: CODE run in the Main hotfix's LuaEnv.</summary>
+    /// <summary>As the host's `lua` command at home: CODE run in the Main hotfix's LuaEnv.</summary>
     protected object[] Lua(string code)
     {
         return LuaManager.getSingleton().GetLuaEnv(ScenesManager.getSingleton().MainHotFixKey).DoString(code, "lua");

@@ -218,6 +218,8 @@ public class HotfixTests : ScriptTest
         Assert.Null(ResourceLoadManager.getSingleton().LoadGameObject("SettingPage").transform.Find("FromKit"));
         Assert.Equal("CourseEnter", ResourceLoadManager.getSingleton().LoadAudioClip("CourseEnter").name);
         Assert.Null(TextureManager.getSingleton().GetSpriteFromAssestBundle("Cover[ABRes]"));
+        ResourceLoadManager.getSingleton().ResourceDic["Sprite"] = new Dictionary<string, string> { { "Badge", "Textures/Badge" } };
+        Assert.Equal("Badge", TextureManager.getSingleton().GetSpriteFromAssestBundle("Badge").name);
     }
 
     [Fact]

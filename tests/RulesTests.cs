@@ -37,6 +37,15 @@ public class RulesTests : AppTest
     }
 
     [Fact]
+    public void HttpWrapperSendsArgumentStringsWhoseValuesHoldUnderscores()
+    {
+        Notification.getSingleton().AddObserver("checked".GetHashCode(), (msg) => answer = (HttpWrapper.HttpMsg)msg);
+        HttpWrapper.getSingleton().HttpRequestWithArgs(HttpWrapper.getSingleton().CombineUrl(StringConstant.HTTPRequestString.UserLoginRequestString.GET_check), false, false, "checked", null, "regId:reg_01_channel:store");
+        Assert.True(Player.RunUntil(() => answer != null, 5));
+        Assert.Contains("GET /web/v1.0/app/check?regId=reg_01&channel=store 200", server.RequestLog());
+    }
+
+    [Fact]
     public void HttpMsgReadsResultPaths()
     {
         LoginDataManager.PostUserDeviceInfo((msg) => answer = msg, (err) => error = err);

@@ -2,6 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
+using System.Threading.Tasks;
 using ApplicationManager;
 using Core;
 using Tool;
@@ -108,6 +113,82 @@ public class ServicesTests : ScriptTest
         DownloadManager.getSingleton().HTTPRequestDownLoad(server.Url + "/files/none.mp4", Application.persistentDataPath + "/none.mp4", null, null, (err) => error = err, 0);
         Assert.True(Player.RunUntil(() => error != null, 10));
         Assert.Equal(5, Requests("GET /files/none.mp4 404"));
+    }
+
+    /// <summary>A file server on a free loopback port: its n-th request (from 1) is answered by answer(n, stream).</summary>
+    private static TcpListener Serve(Func<int, Stream, Task> answer)
+    {
+        TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+        listener.Start();
+        int count = 0;
+        Task.Run(async () =>
+        {
+            while (true)
+            {
+                TcpClient client = await listener.AcceptTcpClientAsync();
+                int n = Interlocked.Increment(ref count);
+                _ = Task.Run(async () =>
+                {
+                    using (client)
+                    {
+                        StreamReader reader = new StreamReader(client.GetStream());
+                        while (!string.IsNullOrEmpty(await reader.ReadLineAsync()))
+                        {
+                        }
+                        await answer(n, client.GetStream());
+                    }
+                });
+            }
+        });
+        return listener;
+    }
+
+    private static string Url(TcpListener listener)
+    {
+        return "http://127.0.0.1:" + ((IPEndPoint)listener.LocalEndpoint).Port + "/file.bin";
+    }
+
+    /// <summary>Answers a file of body.Length bytes with its first length bytes, then closes.</summary>
+    private static async Task Answer(Stream stream, byte[] body, int length)
+    {
+        await stream.WriteAsync(Encoding.ASCII.GetBytes("HTTP/1.1 200 OK\r\nContent-Length: " + body.Length + "\r\nConnection: close\r\n\r\n"));
+        await stream.WriteAsync(body, 0, length);
+    }
+
+    [Fact]
+    public void BestHttpDownloadsKeepTheWholeFileAcrossFragmentsAndABrokenConnection()
+    {
+        byte[] big = new byte[2500000], got = null;
+        new Random(1).NextBytes(big);
+        File.WriteAllBytes(Path.Combine(server.DataDir, "files/video/big.mp4"), big);
+        DownloadManager.getSingleton().HTTPRequestDownLoad(server.Url + "/files/video/big.mp4", Application.persistentDataPath + "/big.mp4", null, (bytes) => got = bytes);
+        Assert.True(Player.RunUntil(() => got != null, 10));
+        Assert.Equal(big, got);
+
+        got = null;
+        TcpListener listener = Serve((n, stream) => Answer(stream, big, n == 1 ? 1500000 : big.Length));
+        DownloadManager.getSingleton().HTTPRequestDownLoad(Url(listener), Application.persistentDataPath + "/broken.mp4", null, (bytes) => got = bytes);
+        Assert.True(Player.RunUntil(() => got != null, 15));
+        Assert.Equal(big, File.ReadAllBytes(Application.persistentDataPath + "/broken.mp4"));
+        listener.Stop();
+    }
+
+    [Fact]
+    public void StalledDownloadsAreRestartedWithinTheirRetries()
+    {
+        int wwwHits = 0, bestHits = 0;
+        string error = null;
+        TcpListener www = Serve((n, stream) => { wwwHits = n; return Task.Delay(20000); });
+        Player.RunUntil(() => false, 0.1f); // frames at their pace first, as the www stall is timed by frame times
+        DownloadManager.getSingleton().DownloadFile(Url(www), Application.persistentDataPath + "/www.bin", null, null, null, 1, 1);
+        Assert.True(Player.RunUntil(() => wwwHits == 2, 5));
+
+        TcpListener best = Serve((n, stream) => { bestHits = n; return Task.Delay(20000); });
+        DownloadManager.getSingleton().HTTPRequestDownLoad(Url(best), Application.persistentDataPath + "/best.bin", null, null, (err) => error = err, 1, 1);
+        Assert.True(Player.RunUntil(() => error != null, 10));
+        Assert.False(Player.RunUntil(() => bestHits > 2, 3));
+        www.Stop();
+        best.Stop();
     }
 
     [Fact]

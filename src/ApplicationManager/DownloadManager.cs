@@ -23,13 +23,17 @@ namespace ApplicationManager
             SendLog(string.Format("HTTPRequestDownLoad 下载初始化 url = {0};", url));
             string errStr = String.Empty;
             List<float> processValue = new List<float>() {0};
+            byte[] datas = new byte[0];
             HTTPRequest request = null;
             IEnumerator checkdownloadIe = DownloadingChecking(perprocessOverTime, processValue, () =>
             {
                 if (null != request)
                     request.Abort();
                 Tool.FileHelper.RemoveFile(savePath);
-                HTTPRequestDownLoad(url, savePath, downloadProcess, finishCallback, ErrorCallback, TryCount, perprocessOverTime);
+                if (TryCount > 0)
+                    HTTPRequestDownLoad(url, savePath, downloadProcess, finishCallback, ErrorCallback, TryCount - 1, perprocessOverTime);
+                else if (null != ErrorCallback)
+                    ErrorCallback("下载进度超时");
             });
             Action<string> erroraction = err =>
             {
@@ -40,6 +44,7 @@ namespace ApplicationManager
                     checkdownloadIe = null;
                     errStr += "TryIndex = " + TryCount + "  :  " + err + "  ;";
                     TryCount--;
+                    Tool.FileHelper.RemoveFile(savePath);
                     Core.Singleton<Core.FastCoroutine>.getSingleton()
                         .AddCoroutine(RetryWait(3, () =>
                         {
@@ -58,9 +63,11 @@ namespace ApplicationManager
             request = new HTTPRequest(new Uri(url),
                 (req, resp) =>
                 {
+                    //超时中止的请求由超时回调重试
+                    if (req.State == HTTPRequestStates.Aborted)
+                        return;
                     try
                     {
-                        byte[] datas = new byte[0];
                         List<byte[]> fragments = resp.GetStreamedFragments();
                         using (FileStream fs = new FileStream(savePath, System.IO.FileMode.Append))
                         {
@@ -96,6 +103,8 @@ namespace ApplicationManager
                 });
             request.OnProgress = ((req, downloaded, length) =>
             {
+                if (null == processValue)
+                    return;
                 processValue[0] = (float) downloaded/length;
                 if (null != downloadProcess)
                     downloadProcess(processValue[0]);
@@ -333,6 +342,7 @@ namespace ApplicationManager
                         {
                             if (null != errorcallback)
                                 errorcallback(www.error);
+                            www.Dispose();
                             SendLogError("DownloadFilewwwIe 下载出错,异质性出错回调");
                         }
                         yield break;
@@ -341,6 +351,7 @@ namespace ApplicationManager
                     {
                         SendLog("DownloadFilewwwIe 下载完成 "+savepath);
                         byte[] bytes = www.bytes;
+                        www.Dispose();
                         if (CreatFile(bytes, savepath))
                         {
                             yield return WaitForSeconds;
@@ -368,13 +379,16 @@ namespace ApplicationManager
                             processCallback(www.progress);
                         if (timedelte == www.progress)
                         {
-                            h_second--;
+                            h_second -= Time.deltaTime;
                             // 超时
-                            if (countDownTime <= 0)
+                            if (h_second <= 0)
                             {
                                 SendLog(string.Format("DownloadFilewwwIe 下载进度不更新 超时{0}秒,关闭后重新下载", countDownTime));
                                 www.Dispose();
-                                DownloadFilewww(url, savepath, processCallback, callback, errorcallback, countDownTime, retryTimes);
+                                if (retryTimes > 0)
+                                    DownloadFilewww(url, savepath, processCallback, callback, errorcallback, countDownTime, retryTimes - 1);
+                                else if (null != errorcallback)
+                                    errorcallback("下载超时");
                                 yield break;
                             }
                         }
@@ -404,12 +418,12 @@ namespace ApplicationManager
             }
             try
             {
-                var newfile = File.Create(savepath);
-                newfile.Write(bytes, 0, bytes.Length);
-                newfile.Close();
-                newfile.Dispose();
+                using (var newfile = File.Create(savepath))
+                {
+                    newfile.Write(bytes, 0, bytes.Length);
+                }
             }
-            catch (IOException)
+            catch (Exception)
             {
                 return false;
             }

@@ -117,7 +117,7 @@ namespace ApplicationManager
             {
                 get
                 {
-                    if (StringConstant.PLATFORM == "2")
+                    if (StringConstant.PLATFORM == "2" && !DeviceHelper.CheckDeviceisPad())
                     {
                         return android_url;
                     }
@@ -125,7 +125,7 @@ namespace ApplicationManager
                     {
                         return androidPad_url;
                     }
-                    else if (StringConstant.PLATFORM == "0")
+                    else if (StringConstant.PLATFORM == "0" && !DeviceHelper.CheckDeviceisPad())
                     {
                         return ios_url;
                     }

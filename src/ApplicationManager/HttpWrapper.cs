@@ -111,9 +111,18 @@ namespace ApplicationManager
             {
                 string[] arg = argStr.Split('_');
                 dic = new Dictionary<string, object>();
+                string lastKey = null;
                 for (int i = 0; i < arg.Length; i++)
                 {
                     string[] key = arg[i].Split(':');
+                    if (key.Length < 2)
+                    {
+                        //无冒号的一段是上一个值里下划线后的部分
+                        if (lastKey != null)
+                            dic[lastKey] = dic[lastKey] + "_" + arg[i];
+                        continue;
+                    }
+                    lastKey = key[0];
                     dic.Add(key[0], key[1]);
                 }
             }
@@ -206,7 +215,7 @@ namespace ApplicationManager
             LogHelper.LogInfo("[HttpWrapper] HttpRequest start Request , url = {0}", url);
             if (!useWWW)
             {
-                HTTPRequest request = BestHttpCore.HttpRequestCore(url, post, (resp) => Callback(resp.DataAsText), ErrorCallback, fileds, retry);
+                HTTPRequest request = BestHttpCore.HttpRequestCore(url, post, (resp) => { if (Callback != null) Callback(resp.DataAsText); }, ErrorCallback, fileds, retry);
 
                 GetTimeSpan((timespan) =>
                 {
@@ -341,7 +350,7 @@ namespace ApplicationManager
             public JsonData result;        //返回的json串
             public string msg;             //返回的讯息
             public string resultStr;       //result的字符串模式
-            public JsonDataWrap resultWrap;//result的包装对象
+            public JsonDataWrap resultWrap = new JsonDataWrap(null);//result的包装对象
 
             public HttpMsg(LitJson.JsonData jsonData)
             {

@@ -58,7 +58,7 @@ namespace ApplicationManager
 
         private void _OnUnresolvedExceptionHandler(object sender, UnhandledExceptionEventArgs e)
         {
-            Debug.LogError(sender);
+            Debug.LogError(e.ExceptionObject);
         }
         /// <summary>
         /// 区分等级的日志打印
@@ -136,13 +136,18 @@ namespace ApplicationManager
         private void UploadLocalLog(string level, string Log)
         {
             //读取本地存留的log文件 拼接log内容 上传
+            string localLog = GetLocalLogData() ?? string.Empty;
             string logInfo = Singleton<StringBuilderManager>.getSingleton().AppendStringLine
-                (GetDeviceInfo(), GetLocalLogData());
+                (GetDeviceInfo(), localLog);
 
             LogHelper.UploadLog(level, logInfo, string.Empty, Log,
                 (HttpMsg msg) =>
                 {
+                    //只清除已上传的部分 保留上传期间新写入的log
+                    string newLog = GetLocalLogData() ?? string.Empty;
                     ClearLocalLog();
+                    if (newLog.StartsWith(localLog, StringComparison.Ordinal))
+                        FileHelper.WriteStream(StringConstant.LogFilePath, newLog.Substring(localLog.Length), true);
                 }, (string err) =>
                 {
                     LogHelper.Log("LogHelper.UploadLog Falied err={0}", err);

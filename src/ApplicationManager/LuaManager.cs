@@ -138,7 +138,7 @@ namespace ApplicationManager
 
         public static bool RayFunction(Ray ray, out RaycastHit hit, int length)
         {
-            return Physics.Raycast(ray, out hit, 1000f);
+            return Physics.Raycast(ray, out hit, length);
         }
 
         public static bool ScreenPointToWorldPoint(RectTransform rect, float x, float y, Camera camera, out Vector3 worldPoint)

@@ -88,7 +88,7 @@ namespace ApplicationManager
             this.LoadJson(typeStr);
             if (this.ResourceDic.ContainsKey(typeStr) && this.ResourceDic[typeStr].ContainsKey(name))
             {
-                T obj2 = Resources.Load(this.ResourceDic[typeStr][name]) as T;
+                T obj2 = Resources.Load<T>(this.ResourceDic[typeStr][name]);
                 if (obj2 != null)
                 {
                     LogHelper.Log("从Resource中获取 name={0} 成功", new string[] { name });

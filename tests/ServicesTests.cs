@@ -222,6 +222,10 @@ public class ServicesTests : ScriptTest
         Start();
         MobPushManager push = MobPushManager._instance;
         string id = null;
+        push.GetRegistrationId((regId) => id ??= regId);
+        Assert.True(Player.RunUntil(() => id != null, 2));
+        Assert.Equal(SystemInfo.deviceUniqueIdentifier, id);
+        id = null;
         Player.RunUntil(() => false, 0.2f);
         push.GetRegistrationId((regId) => id ??= regId);
         Assert.Equal(SystemInfo.deviceUniqueIdentifier, id);

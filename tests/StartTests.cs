@@ -1,3 +1,4 @@
+using System.IO;
 using ApplicationManager;
 using Core;
 using UnityEngine;
@@ -36,6 +37,20 @@ public class StartTests : AppTest
         Start();
         Await("HotFixLoadingPage");
         Assert.Contains("GET /web/v1.0/hotfix/user/Splish 200", server.RequestLog());
+    }
+
+    [Fact]
+    public void AMainHotfixThatFailedToLoadIsEnteredOnTheNextTry()
+    {
+        StartAtHome();
+        string main = Path.Combine(server.DataDir, "hotfix/Main"), error = null;
+        bool entered = false;
+        Directory.Move(main, main + "-gone");
+        ScenesManager.getSingleton().EnterMainPage(null, (err) => error = err, null, false);
+        Assert.True(Player.RunUntil(() => error != null, 10));
+        Directory.Move(main + "-gone", main);
+        ScenesManager.getSingleton().EnterMainPage(() => entered = true, null, null, false);
+        Assert.True(Player.RunUntil(() => entered, 10));
     }
 
     [Fact]

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using ApplicationManager;
@@ -173,6 +174,11 @@ public class VideoTests : AppTest
         leLink.SeekPlayer(30);
         Assert.True(Player.RunUntil(() => tv.State == "onStart" && tv.PlayedSeconds >= 30, 2));
         Assert.Equal(0.4f, tv.Volume, 3);
+        List<string> heard = new List<string>();
+        leLink.SetPlayListener((msg, args) => heard.Add(msg));
+        leLink.StopPlayer();
+        leLink.ConnectDeviceAndStartPlay(leLink.currentConnectedDeviceInfo.index, tv.Url, null, null);
+        Assert.True(Player.RunUntil(() => heard.Contains("onStart"), 2));
 
         Player.Click("ProjectionPlayerPanel/ListIcon");
         Await("Title [Text \"小水滴旅行记\"]");

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using Core;
 using Tool;
 using UnityEngine;
@@ -177,18 +178,20 @@ namespace ApplicationManager
                         SendLog("连接失败2");
                     }
                 });
+                Singleton<Notification>.getSingleton().RemoveObservers("LeLinkPlayerListener".GetHashCode());
                 Singleton<Notification>.getSingleton().AddObserver("LeLinkPlayerListener".GetHashCode(), s =>
                 {
                     LeLinkePlayerListener((string)s);
                 });
                 PluginWrap.LeLinkStartConnect(browseInfoindex);
-            });
+            }, failedCallback);
         }
         /// <summary>
         /// 终止连接
         /// </summary>
         /// <param name="successCallback"></param>
-        public void StopConnect(Action successCallback)
+        /// <param name="failedCallback"></param>
+        public void StopConnect(Action successCallback, Action failedCallback = null)
         {
             if (!string.IsNullOrEmpty(GetCurrentConnectedInfo()))
             {
@@ -213,6 +216,7 @@ namespace ApplicationManager
                 else
                 {
                     SendLog("LeLinkStopConnect is false");
+                    failedCallback?.Invoke();
                 }
             }
             else
@@ -299,6 +303,8 @@ namespace ApplicationManager
             if (currentConnectedDeviceInfo!=null&&index == currentConnectedDeviceInfo.index)
             {
                 SendLog("当前设备已连接");
+                Singleton<Notification>.getSingleton().RemoveObservers("LeLinkPlayerListener".GetHashCode());
+                Singleton<Notification>.getSingleton().AddObserver("LeLinkPlayerListener".GetHashCode(), s => LeLinkePlayerListener((string)s));
                 LinkURL = url;
                 PluginWrap.StartPlayer(0, url);
                 _projectionPlayer = new ProjectionPlayer(url);
@@ -435,7 +441,7 @@ namespace ApplicationManager
                         _projectionPlayer.Msg = erromsg;
                         break;
                     case "onVolumeChanged":
-                        _projectionPlayer.VolumValue = float.Parse(resultArray[1]);
+                        _projectionPlayer.VolumValue = float.Parse(resultArray[1], CultureInfo.InvariantCulture);
                         break;
                     case "onPositionUpdate":
                         _projectionPlayer.TotalSecond = int.Parse(resultArray[1]);

@@ -52,6 +52,7 @@ namespace ApplicationManager
                     else
                     {
                         action(this.registrationId);
+                        return;
                     }
                 }
                 Debug.Log("mobpush registrate");
@@ -81,7 +82,7 @@ namespace ApplicationManager
                     }
                     else
                     {
-                        action(id);
+                        action(this.registrationId);
                     }
                 };
                 this.mobPush.getRegistrationId();

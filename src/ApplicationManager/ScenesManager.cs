@@ -77,7 +77,13 @@ namespace ApplicationManager
                     {
                         action();
                     }
-                }, ProcessCallback, FailedCallback);
+                }, ProcessCallback, delegate (string err) {
+                    this.JumpScene = false;
+                    if (FailedCallback != null)
+                    {
+                        FailedCallback(err);
+                    }
+                });
             }
         }
 

@@ -139,7 +139,7 @@ namespace ApplicationManager
                     break;
 
                 case 5:
-                    content.SetMusicUrl("http://mp3.mwap8.com/destdir/Music/2009/20090601/ZuiXuanMinZuFeng20090601119.mp3");
+                    content.SetMusicUrl(url);
                     break;
 
                 case 6:

@@ -45,7 +45,7 @@ public static class Host
             {
                 commands.Enqueue(line);
             }
-            inputClosed = true;
+            Volatile.Write(ref inputClosed, true);
         }) { IsBackground = true }.Start();
 
         if (args.Length == 2 && args[0] == "--screen")
@@ -62,7 +62,7 @@ public static class Host
             string command;
             if (!commands.TryDequeue(out command))
             {
-                if (inputClosed)
+                if (Volatile.Read(ref inputClosed) && commands.IsEmpty)
                 {
                     return;
                 }

@@ -20,7 +20,7 @@ public class BestHttpCore
         {
             foreach ( var fs in fileds)
             {
-                request.AddField(fs.Key, (string)fs.Value);
+                request.AddField(fs.Key, fs.Value is IConvertible ? Convert.ToString(fs.Value) : (string)fs.Value);
             }
         }
         return request;
@@ -44,7 +44,7 @@ public class BestHttpCore
         };
         mWebSocket.OnError += (ws, err) =>
         {
-            string msg = String.Empty;
+            string msg = err;
             if(ws.InternalRequest.Response!=null)
                 msg = string.Format("Status Code from Server: {0} and Message: {1}",
                      ws.InternalRequest.Response.StatusCode,

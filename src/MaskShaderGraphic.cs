@@ -6,6 +6,7 @@ public class MaskShaderGraphic:Image{
 	Vector4 outerUV;
 	protected override void OnPopulateMesh(VertexHelper vh)
 	{
+		base.OnPopulateMesh(vh);
 		outerUV = DataUtility.GetOuterUV(sprite);
 
 		UIVertex vert = new UIVertex();

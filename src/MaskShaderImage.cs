@@ -33,9 +33,9 @@ public class MaskShaderImage : MonoBehaviour
 		widthRate = sprite.rect.width * 1.0f/ sprite.texture.width;
 		heightRate = sprite.rect.height * 1.0f / sprite.texture.height;
 
-		xOffsetRate = sprite.pivot.x * 1.0f / sprite.texture.width;
+		xOffsetRate = sprite.rect.x * 1.0f / sprite.texture.width;
 
-		yOffsetRate = (sprite.texture.height - (sprite.pivot.y + sprite.rect.height)) * 1.0f/sprite.texture.height;
+		yOffsetRate = (sprite.texture.height - (sprite.rect.y + sprite.rect.height)) * 1.0f/sprite.texture.height;
 
 		image.material.SetFloat ("_WidthRate", widthRate);
 		image.material.SetFloat ("_HeightRate", heightRate);

@@ -170,7 +170,9 @@ public class PhotoResizePanel : BaseUIForm
         Texture2D result = new Texture2D(newResizeValue, newResizeValue, TextureFormat.RGBA32, false);
         result.SetPixels(0, 0, newResizeValue, newResizeValue, buffer);
         result.Apply();
-        result = ScaleTexture(result, 256, 256);
+        Texture2D cropped = result;
+        result = ScaleTexture(cropped, 256, 256);
+        Destroy(cropped);
         MessageManager.getSingleton().ShowMessageWindow(1,  string.Empty, "正在上传图片");
         gameObject.SetActive(false);
         LoginUserManager.getSingleton().User.SetAvatar(result);

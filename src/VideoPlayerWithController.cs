@@ -196,7 +196,7 @@ public class VideoPlayerWithController : AVProMediaPlayerBase
                 var _anchorMax = Vector2.one;
                 if (Controller.BufferedValueBar != null && Controller.BufferedValueBar.type == UnityEngine.UI.Image.Type.Filled)
                 {
-                    Controller.BufferedValueBar.fillAmount = curSliderValue;
+                    Controller.BufferedValueBar.fillAmount = end;
                 }
                 else
                 {

@@ -1,6 +1,10 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading.Tasks;
 using ApplicationManager;
 using Core;
 using Tool;
@@ -34,6 +38,36 @@ public class RulesTests : AppTest
         HttpWrapper.getSingleton().HttpRequestCombineUrl("/web/v1.0/none", false, false, (msg) => answer = msg, (err) => error = err, null, 2);
         Assert.True(Player.RunUntil(() => error != null, 5));
         Assert.Equal("网络请求出错", error);
+    }
+
+    [Fact]
+    public void HttpWrapperSendsAScriptsNumbersAndSendsAStalledRequestAgain()
+    {
+        HttpWrapper.HttpArgsData args = new HttpWrapper.HttpArgsData();
+        args.AddArg("regId", 7);
+        HttpWrapper.getSingleton().LuaCallCShapHttpRequestCombineUrl("/web/v1.0/wx/code", false, false, (msg) => answer = msg, (err) => error = err, args);
+        Assert.True(Player.RunUntil(() => answer != null, 5), error);
+        Assert.Equal("7", answer.GetStringFromResult("regId"));
+        answer = null;
+        args = new HttpWrapper.HttpArgsData("mobile:13800000001");
+        args.AddArg("type", 2);
+        HttpWrapper.getSingleton().LuaCallCShapHttpRequestCombineUrl("/web/v1.0/sms/send", true, false, (msg) => answer = msg, (err) => error = err, args);
+        Assert.True(Player.RunUntil(() => answer != null, 5), error);
+        Assert.Equal("2", answer.GetStringFromResult("type"));
+
+        // a server that leaves the first request unanswered and answers the second
+        using TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+        listener.Start();
+        Task.Run(() =>
+        {
+            using TcpClient stalled = listener.AcceptTcpClient(), again = listener.AcceptTcpClient();
+            again.GetStream().Read(new byte[4096], 0, 4096);
+            again.GetStream().Write(Encoding.ASCII.GetBytes("HTTP/1.1 200 OK\r\nContent-Length: 2\r\nConnection: close\r\n\r\nok"));
+        });
+        string text = null;
+        HttpWrapper.getSingleton().HttpRequest("http://" + listener.LocalEndpoint + "/web/v1.0/app/check", false, false, (resp) => text = resp, (err) => error = err, null, 1);
+        Assert.True(Player.RunUntil(() => text != null, 15), error);
+        Assert.Equal("ok", text);
     }
 
     [Fact]

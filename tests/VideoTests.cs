@@ -63,6 +63,10 @@ public class VideoTests : AppTest
         Play("302", "影子去哪了");
         Assert.True(Player.RunUntil(() => string.CompareOrdinal(Played(), "00:01") >= 0, 5));
         Assert.True(Reported("POST /web/v1.0/user/parent/video/status 200"));
+        VideoPlayerWithController video = GameObject.Find("Videoplayer").GetComponent<VideoPlayerWithController>();
+        video.Controller.BufferedValueBar.type = UnityEngine.UI.Image.Type.Filled;
+        Player.Frame();
+        Assert.Equal(1f, video.Controller.BufferedValueBar.fillAmount);
 
         Player.Drag("Controller/ProcessScrollbar", 40, 0);
         Await("PlayedTimeText [Text \"00:3");
@@ -70,6 +74,10 @@ public class VideoTests : AppTest
         Player.Click("Controller/PauseBtn");
         Await("PlayBtn [Button]");
         string paused = Played();
+        // the app to the background and back, on a phone that gives the focus back before it resumes
+        Player.Pause(true);
+        video.gameObject.SendMessage("OnApplicationFocus", true);
+        Player.Pause(false);
         Player.RunUntil(() => false, 1.2f);
         Assert.Equal(paused, Played());
         Player.Click("Controller/PlayBtn");

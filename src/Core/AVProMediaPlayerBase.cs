@@ -34,6 +34,7 @@ namespace Core
 
         private int errorRetry = 0;
         private bool isFocus = true;
+        private bool playOnResume;
 
         protected float CurMSecond
         {
@@ -245,6 +246,12 @@ namespace Core
                 print("Controler is null");
                 StartLoading();
                 yield return tenSecond;
+                if (mediaPlayer.Control == null)
+                {
+                    EndLoading();
+                    Error(PlayerErrorCode.OutTime);
+                    yield break;
+                }
             }
 
             while (!mediaPlayer.Control.IsPlaying())
@@ -760,9 +767,10 @@ namespace Core
             {
                 if (pause)
                 {
+                    playOnResume = playerPlaying;
                     Pause();
                 }
-                else
+                else if (playOnResume)
                 {
                     StartPlay();
                 }

@@ -69,6 +69,10 @@ namespace Core
                         {
                             from.AddBinaryData(parms.Key, parms.Value as byte[]);
                         }
+                        else
+                        {
+                            from.AddField(parms.Key, Convert.ToString(parms.Value));
+                        }
                     }
                 }
                 if(header ==null)
@@ -80,7 +84,7 @@ namespace Core
                     header[parms.Key] = parms.Value;
                 }
                 www = new WWW(url, from.data, header);
-                FastCoroutine.getSingleton().AddCoroutine(SendWWW(www, callback, errcallback,retry), false);
+                FastCoroutine.getSingleton().AddCoroutine(SendWWW(www, callback, errcallback,retry, from.data, header), false);
             }
             catch (Exception ex)
             {
@@ -114,11 +118,11 @@ namespace Core
                     {
                         if (!url.Contains("?"))
                         {
-                            url = ApplicationManager.StringBuilderManager.getSingleton().AppendStringsFormat("{0}?{1}={2}", url, parms.Key, parms.Value as string);
+                            url = ApplicationManager.StringBuilderManager.getSingleton().AppendStringsFormat("{0}?{1}={2}", url, parms.Key, Uri.EscapeDataString(Convert.ToString(parms.Value)));
                         }
                         else
                         {
-                            url = ApplicationManager.StringBuilderManager.getSingleton().AppendStringsFormat("{0}&{1}={2}", url, parms.Key, parms.Value as string);
+                            url = ApplicationManager.StringBuilderManager.getSingleton().AppendStringsFormat("{0}&{1}={2}", url, parms.Key, Uri.EscapeDataString(Convert.ToString(parms.Value)));
                         }
                     }
                 }
@@ -135,7 +139,7 @@ namespace Core
                 {
                     www = new WWW(url);
                 }
-                FastCoroutine.getSingleton().AddCoroutine(SendWWW(www, callback, errcallback,retry), false);
+                FastCoroutine.getSingleton().AddCoroutine(SendWWW(www, callback, errcallback,retry, null, header), false);
             }
             catch (Exception ex)
             {
@@ -150,7 +154,7 @@ namespace Core
             }
         }
 
-        static IEnumerator SendWWW(WWW _w, Action<string> callback, Action<string> errcallback, int retry)
+        static IEnumerator SendWWW(WWW _w, Action<string> callback, Action<string> errcallback, int retry, byte[] data, Dictionary<string, string> header)
         {
             SendLog("SendWWW", _w.url);
             if (_w != null)
@@ -178,6 +182,8 @@ namespace Core
                                 SendLog("SendWWW Time Out and retry count =" + retry, _w.url);
                                 retry -= 1;
                                 wy = wx;
+                                _w.Dispose();
+                                _w = new WWW(_w.url, data, header);
                             }
                             else
                             {

@@ -98,6 +98,16 @@ public class CourseTests : AppTest
     }
 
     [Fact]
+    public void ARecordedModulePastTheCoursesModulesStartsAtTheFirst()
+    {
+        Server.User user = StartAsBuyer();
+        // recorded when the course had more modules than it has now
+        PlayerPrefs.SetInt("401" + user.Id, 6);
+        Enter("4001", "401", type: "专题课");
+        Await(" BallInteraction");
+    }
+
+    [Fact]
     public void EnteringIsRefusedForAnEmptyIdAndAnUnpaidCourse()
     {
         StartAtHome();
@@ -129,6 +139,68 @@ public class CourseTests : AppTest
         AwaitRequest("GET /hotfix/bundle/Course_101_2 404");
         Assert.False(Shows("CourseVideoPage(Clone)\n", 3));
         Assert.Contains(" CourseLoadingPage", Player.Screen());
+        Await("获取信息失败,需退出重试");
+        Player.Click("GlobalSelectionWindowPage/Btn1");
+        Await(" CourseListPage");
+    }
+
+    [Fact]
+    public void ADamagedModuleBundleTellsTheUserAndQuits()
+    {
+        StartAsBuyer();
+        Enter("4001", "401", type: "专题课");
+        Await(" BallInteraction");
+        CourseManager.GetInstance().QuitCourse();
+        Assert.True(Player.RunUntil(() => Player.Screen().Contains(" CourseListPage") && !Player.Screen().Contains("CourseManager"), 20));
+        // the kept bundle of the module to start at is damaged
+        File.WriteAllText(Directory.GetFiles(HotFixDataManager.CourseResourceSavePath, "CourseModule_6_*").Single(), "damaged");
+        Enter("4001", "401", type: "专题课");
+        Await("获取信息失败,需退出重试");
+        Assert.Contains(" CourseLoadingPage", Player.Screen());
+        Player.Click("GlobalSelectionWindowPage/Btn1");
+        Await(" CourseListPage");
+    }
+
+    [Fact]
+    public void FailedCourseRequestsAreRetriedOnTheUsersTapOrAfterAWait()
+    {
+        Server.User user = StartAsBuyer();
+        bool dropped = false;
+        Application.LogCallback drop = (text, trace, type) =>
+        {
+            // the network drops as the course's common bundle is asked for
+            if (!dropped && text.Contains("开始请求课程通用包数据"))
+            {
+                dropped = true;
+                StringConstant.HTTPRequestHead = "http://127.0.0.1:9";
+            }
+        };
+        Application.logMessageReceivedThreaded += drop;
+        try
+        {
+            Enter("4001", "401", type: "专题课");
+            Await("网络请求失败,请点击重试");
+        }
+        finally
+        {
+            Application.logMessageReceivedThreaded -= drop;
+        }
+        StringConstant.HTTPRequestHead = server.Url;
+        Player.Click("GlobalSelectionWindowPage/Btn1");
+        Await(" BallInteraction");
+
+        CompleteModule();
+        Await(" BallBucket");
+        CompleteModule();
+        Await(" BallRanking");
+        // the finish is refused (the account signed in elsewhere), then taken again
+        string token = user.Token;
+        user.Token = "elsewhere";
+        CompleteModule();
+        AwaitRequest("POST /web/v1.0/course/quit 401");
+        Assert.False(Player.RunUntil(() => Requests("POST /web/v1.0/course/quit 401") > 1, 2));
+        user.Token = token;
+        AwaitRequest("POST /web/v1.0/course/quit 200");
     }
 
     [Fact]

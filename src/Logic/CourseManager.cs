@@ -53,7 +53,7 @@ namespace Logic
 		{
 			if (_Instance == null) 
 			{
-			  var go =GameObject.Instantiate(new GameObject());
+			  var go =new GameObject();
 			  go.name = "CourseManager";
 			  DontDestroyOnLoad(go);
 			  _Instance = go.AddComponent<CourseManager> ();
@@ -188,7 +188,7 @@ namespace Logic
 
 		void GotCourseHotfixError(string error)
 		{
-			GetMainCourseHotfix();
+			ApplicationHelper.OnRequestFailedPopWindowToRetry(GetMainCourseHotfix);
 			LogHelper.LogError("GetMainCourseHotfix 获取通用课程包出错 err={0}",error);
 		}
 
@@ -203,7 +203,7 @@ namespace Logic
 			ModulesCount = msg.result.Count;
 			LogHelper.LogInfo("获得课程模块数: {0}",ModulesCount.ToString());
 
-			if (GetCourseCurStep() == ModulesCount) //模块被删完了
+			if (GetCourseCurStep() >= ModulesCount) //模块被删完了
 			{
 				curActionIndex = 0;
 			}
@@ -233,8 +233,11 @@ namespace Logic
 
 		void OnModulesReceivedError(string errorMsg)
 		{
-			int tryErrMsgCode = 800;
-			Int32.TryParse(errorMsg, out tryErrMsgCode);
+			int tryErrMsgCode;
+			if (!Int32.TryParse(errorMsg, out tryErrMsgCode))
+			{
+				tryErrMsgCode = 800;
+			}
 			Core.Singleton<MessageManager>.getSingleton().ShowMessageWindow(PromptWindowType.ERROR, string.Empty
 				, string.Format("获取课程数据失败,请重试 {0}", tryErrMsgCode), 3.0f, QuitCourse);
 			LogHelper.LogError("OnModulesReceivedError 解析模块数据出错 Err={0}: ", CheckHttpMsgErrMsg(errorMsg));
@@ -275,6 +278,8 @@ namespace Logic
 
         void OnModuleDownloadError(string error)
         {
+            Core.Singleton<MessageManager>.getSingleton().ShowMessageWindowSingleBtn(
+                PromptWindowType.WARN, string.Empty, "获取信息失败,需退出重试", "确定", true, QuitCourse);
         }
 
         /// 先预热第一个模块
@@ -364,7 +369,8 @@ namespace Logic
 
         void OnPreloadError(string error)
         {
-
+            Core.Singleton<MessageManager>.getSingleton().ShowMessageWindowSingleBtn(
+                PromptWindowType.WARN, string.Empty, "获取信息失败,需退出重试", "确定", true, QuitCourse);
         }
 
 
@@ -415,8 +421,8 @@ namespace Logic
         {
             SendLog("PostFinishFailed msg =" + CheckHttpMsgErrMsg(errorMsg));
             SendLogError("PostFinishFailed");
-            //再次写入完成状态
-            PostCourseFinishState();
+            //稍后再次写入完成状态
+            ApplicationHelper.WaitForSecond(3, PostCourseFinishState);
         }
 
         void ClearCourseStep()
@@ -677,6 +683,7 @@ namespace Logic
 	        {
 	            SendLog("CourseClassHow msg =" + CheckHttpMsgErrMsg(errorMsg));
 	            SendLogError("CourseClassHowError");
+	            callback(null);
             });
         }
 

@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using ApplicationManager;
@@ -170,6 +171,19 @@ public class CourseTests : AppTest
         Await(" SpeedControler");
         MediaPlayer media = GameObject.Find("MediaPlayer(Clone)").GetComponent<MediaPlayer>();
         Assert.True(Player.RunUntil(() => media.Control.IsPlaying(), 10));
+        CultureInfo culture = CultureInfo.CurrentCulture, comma = (CultureInfo)CultureInfo.InvariantCulture.Clone();
+        (comma.NumberFormat.NumberDecimalSeparator, comma.NumberFormat.NumberGroupSeparator) = (",", ".");
+        CultureInfo.CurrentCulture = comma;
+        try
+        {
+            Player.Click("CourseVideoPage/SpeedControler");
+            Player.Toggle("Template/1.5");
+            Assert.Equal(1.5f, media.Control.GetPlaybackRate());
+        }
+        finally
+        {
+            CultureInfo.CurrentCulture = culture;
+        }
         Assert.DoesNotContain(" Template", Player.Screen());
         Player.Click("CourseVideoPage/SpeedControler");
         Await(" Template");

@@ -151,6 +151,25 @@ public class UserCentreTests : AppTest
     }
 
     [Fact]
+    public void AgeCountsFromTheBirthdayAndALeapDayBecomesTheLastDayOfAnotherYear()
+    {
+        Server.User user = StartAtHome();
+        DateTime birth = DateTime.Today.AddDays(1).AddYears(-8);
+        user.Birth = birth.Year + "-" + birth.Month + "-" + birth.Day;
+        Host.Run("open UserCenterPage");
+        Await("AgeText [Text \"7 岁\"]");
+        LoginUserManager.getSingleton().User.SetBirthday(birth.AddYears(-1));
+        Await("AgeText [Text \"8 岁\"]");
+
+        LoginUserManager.getSingleton().User.SetBirthday(new DateTime(2016, 2, 29));
+        UIManager.GetInstance().ShowUIForms(UIConstant.EditBirthdayPanel);
+        Player.Drag("EditBirthdayPanel(Clone)/YearsRect", 0, 100);
+        Player.RunUntil(() => false, 0.3f);
+        Player.Click("EditBirthdayPanel(Clone)/SubmitBtn");
+        Assert.Equal(new DateTime(2017, 2, 28), LoginUserManager.getSingleton().User.GetBirthday());
+    }
+
+    [Fact]
     public void NickEditorRefusesAnEmptyOrTooLongNick()
     {
         OpenUserCentre();

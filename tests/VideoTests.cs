@@ -153,6 +153,16 @@ public class VideoTests : AppTest
     }
 
     [Fact]
+    public void TheProjectionButtonWaitsForAVideo()
+    {
+        StartAtHome();
+        UIManager.GetInstance().ShowUIForms(UIConstant.VerticalVideoPlayerPage);
+        Await("VerticalVideoPlayerPage");
+        Player.Click("VerticalVideoPlayerPage/ProjectionIcon");
+        Assert.False(Shows("ProjectionListPanel", 1));
+    }
+
+    [Fact]
     public void CastingPlaysOnTheTvAndStopReturnsToThePhone()
     {
         Play("302", "影子去哪了");

@@ -5,6 +5,7 @@ using Logic;
 using Tool;
 using UIFrame;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
@@ -31,6 +32,30 @@ public class WidgetTests : ScriptTest
         Assert.Equal(2, steps.CurIndex);
         Player.Drag("LauncherPage/dragScroll", 0, -90);
         Assert.Equal("b", dropped);
+    }
+
+    [Fact]
+    public void ListItemClearsItsLightTitleAndAResetProgressBarFollowsSmallerValues()
+    {
+        BaseUIItem item = new GameObject("Item").AddComponent<BaseUIItem>();
+        foreach (string name in new[] { "Title", "Light" })
+        {
+            new GameObject(name, typeof(Text)).transform.SetParent(item.transform);
+        }
+        item.transform.Find("Light").GetComponent<Text>().text = "旧";
+        Assert.False(item.SetTitle_Light(null));
+        Assert.Equal(string.Empty, item.transform.Find("Light").GetComponent<Text>().text);
+
+        GameObject track = new GameObject("Track", typeof(RectTransform));
+        BaseUIProcessBar bar = new GameObject("Bar").AddComponent<BaseUIProcessBar>();
+        bar.ProcessImg = new GameObject("Fill", typeof(Image)).GetComponent<Image>();
+        bar.ProcessImg.transform.SetParent(track.transform);
+        Player.Frame();
+        bar.SetProcessValue(0.75f);
+        Assert.True(Player.RunUntil(() => bar.ProcessImg.rectTransform.anchoredPosition.x == 75, 1));
+        bar.ResetProcess();
+        bar.SetProcessValue(0.25f);
+        Assert.True(Player.RunUntil(() => bar.ProcessImg.rectTransform.anchoredPosition.x == 25, 1));
     }
 
     private static string Order(Transform content)

@@ -250,10 +250,10 @@ namespace Logic
         /// <returns></returns>
         public bool SetTitle_Light(string title)
         {
+            if (Title_Light == null)
+                Title_Light = transform.GetComponentsInChildren<Text>()[1];
             if (title != null)
             {
-                if (Title_Light == null)
-                    Title_Light = transform.GetComponentsInChildren<Text>()[1];
                 if (Title_Light != null)
                 {
                     Title_Light.text = title;
@@ -336,6 +336,7 @@ namespace Logic
         /// </summary>
         public void ResetProcess()
         {
+            lastProcess = 0f;
             ProcessImg.rectTransform.DOAnchorPos(new Vector2(0, 0), 0, false);
             if (ProcessHandle != null)
             {

@@ -49,7 +49,7 @@ namespace Logic
         }
         private void Update()
         {
-            if (Input.GetKeyDown(KeyCode.W))
+            if (StringConstant.IsDevelopmentEnvironment && Input.GetKeyDown(KeyCode.W))
             {
                 Error(PlayerErrorCode.OutTime);
             }

@@ -64,7 +64,7 @@ namespace Logic
                 speedToggles[i].onValueChanged.AddListener((isOn) => {
                     if (isOn)
                     {
-                        var speed = float.Parse(speedToggles[index].name);
+                        var speed = float.Parse(speedToggles[index].name, System.Globalization.CultureInfo.InvariantCulture);
                         toggleAction?.Invoke(speed);
                         Template.SetActive(false);
 

@@ -86,6 +86,7 @@ namespace Logic {
 		private void yearDropCallback(object o) {
 			var str=o.ToString();
 			curYear=int.Parse(str.Substring(0,4));
+			monthDropCallback(curMonth.ToString()+" 月");
 		}
 		private void monthDropCallback(object o) {
 			var str=o.ToString();

@@ -68,6 +68,8 @@ namespace Logic
         {
             BackBtn.onClick.RemoveAllListeners();
             FinishBtn.onClick.RemoveAllListeners();
+            ClearBtn.onClick.RemoveAllListeners();
+            NickInput.onValueChanged.RemoveListener(OnInputFieldValueChanged);
             base.Hiding();
         }
        

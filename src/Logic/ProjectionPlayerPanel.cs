@@ -105,6 +105,7 @@ namespace Logic
         private void RemoveListener()
         {
             Singleton<Notification>.getSingleton().RemoveObserver(GameConstant.ON_VIDEO_LIST_ITEM_CLICKED, VideoGotoPlay);
+            Singleton<ApplicationManager.LeLinkManager>.getSingleton().SetPlayListener(null);
         }
 
 

@@ -241,9 +241,8 @@ namespace Logic
             {
                 LogHelper.Log("获取验证码成功~");
                 this.ShowMsg("发送验证码成功");
+                this.GetMsgCorrect();
             }
-            
-            this.GetMsgCorrect();
         }
 
 

@@ -297,7 +297,7 @@ namespace Logic
         {
             if (!string.IsNullOrEmpty(PhoneNumInput.text))
             {
-                GetCaptchaBtn.interactable = true;
+                GetCaptchaBtn.interactable = coroutine == null;
                 return true;
             }
             else

@@ -100,11 +100,11 @@ namespace Logic
                         UsersexImage.sprite = LoginUserManager.getSingleton().User.GetSex() == (int)UserSex.None ? BoyImage.sprite : LoginUserManager.getSingleton().User.GetSex() == (int)UserSex.Male ? BoyImage.sprite : GirlImage.sprite;
 
                         var time = LoginUserManager.getSingleton().User.GetBirthday();
-                        AgeText.text = time == new DateTime(0) ? string.Empty : (DateTime.Now.Year - time.Year + " 岁").ToString();
+                        AgeText.text = time == new DateTime(0) ? string.Empty : (DateTime.Now.Year - time.Year - (DateTime.Now < time.AddYears(DateTime.Now.Year - time.Year) ? 1 : 0) + " 岁").ToString();
                     }
                     catch
                     {
-
+                        MessageManager.getSingleton().ShowToast("获取信息失败,请重试", 2f, false);
                     }
                 }
                 
@@ -129,13 +129,16 @@ namespace Logic
 
             UserName.text = LoginUserManager.getSingleton().User.GetNickName();
 
-            Notification.getSingleton().AddObserver(GameConstant.USER_BIRTHDAY_CHANGED, (o) =>
-            {
-                DateTime time = (DateTime)o;
-                AgeText.text = (DateTime.Now.Year - time.Year + " 岁").ToString();
-            });
+            Notification.getSingleton().RemoveObserver(GameConstant.USER_BIRTHDAY_CHANGED, OnBirthdayChanged);
+            Notification.getSingleton().AddObserver(GameConstant.USER_BIRTHDAY_CHANGED, OnBirthdayChanged);
 
 
+        }
+
+        private void OnBirthdayChanged(object o)
+        {
+            DateTime time = (DateTime)o;
+            AgeText.text = (DateTime.Now.Year - time.Year - (DateTime.Now < time.AddYears(DateTime.Now.Year - time.Year) ? 1 : 0) + " 岁").ToString();
         }
 
         public override void Hiding()
@@ -148,6 +151,7 @@ namespace Logic
             SuggestBtn.onClick.RemoveAllListeners();
             ClearAbBtn.onClick.RemoveAllListeners();
             AboutUsBtn.onClick.RemoveAllListeners();
+            Notification.getSingleton().RemoveObserver(GameConstant.USER_BIRTHDAY_CHANGED, OnBirthdayChanged);
 
             if (DicsExistIe!=null)
             {
@@ -214,7 +218,7 @@ namespace Logic
                 //保险配以3s的延时
                 yield return new WaitForSeconds(3f);
 
-                Exist = FileHelper.CheckDirExist(HotFixDataManager.CourseResourceSavePath) && FileHelper.CheckDirExist(StringConstant.TextureDirPath);
+                Exist = FileHelper.CheckDirExist(HotFixDataManager.CourseResourceSavePath) || FileHelper.CheckDirExist(StringConstant.TextureDirPath);
             }
 
             MessageManager.getSingleton().ShowToastCallBack("已成功清除", 2, () =>

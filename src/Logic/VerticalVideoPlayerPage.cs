@@ -158,6 +158,8 @@ namespace Logic
         /// </summary>
         public void OnProjectionBtnClicked()
         {
+            if (CurCourseData == null)
+                return;
             ApplicationManager.LeLinkManager leLink = Singleton<ApplicationManager.LeLinkManager>.getSingleton();
             //先尝试连接上一次的设备, 否则打开设备列表
             leLink.OneStepToPlay(CurCourseData.video_url, () => { leLink.StopBrowse(); UIManager.GetInstance().ShowUIForms(UIConstant.ProjectionPanel); },

@@ -89,6 +89,10 @@ namespace Logic
             ShowLodingPage();
             LoginDataManager.GetWeChatCode(Tool.DeviceHelper.GetDeviceUniqueId(), (loginCode, QRUrl) =>
             {
+                if (coroutine != null)
+                {
+                    StopCoroutine(coroutine);
+                }
                 coroutine = StartCoroutine(CheckQRCodeLogin(loginCode, 3));
                 Tool.TextureHelper.GetTexture(QRUrl, QRCode.rectTransform.rect.width, QRCode.rectTransform.rect.height,
                     (Texture2D tex) =>
@@ -131,6 +135,10 @@ namespace Logic
             {
                 yield return new WaitForSeconds(yiledSecond);
                 WechatManager.getSingleton().LoginWechat_Pad(code, delegate () {
+                    if (Login)
+                    {
+                        return;
+                    }
                     Login = true;
                     if (coroutine!=null)
                     {

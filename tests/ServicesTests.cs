@@ -42,7 +42,10 @@ public class ServicesTests : ScriptTest
 
         AudioClipManager.getSingleton().PlayOnce("NoSuchClip");
         Assert.True(Logged("Audio Clip is null name: NoSuchClip"));
+        Player.RunUntil(() => false, 0.5f);
         Notification.getSingleton().Post(GameConstant.AUDIO_CLIP_PlAY_ONCE, "CoursePauseAlert");
+        Assert.NotNull(Playing("CoursePauseAlert"));
+        Player.RunUntil(() => false, 0.7f);
         Assert.NotNull(Playing("CoursePauseAlert"));
     }
 
@@ -77,6 +80,7 @@ public class ServicesTests : ScriptTest
         TextureHelper.SaveJPGTexture(second, copy + ".jpg");
         Assert.Equal(84, TextureHelper.LoadByIO(copy + ".jpg", 0, 0).width);
         string error = null;
+        TextureHelper.GetTexture(string.Empty, 0, 0, null);
         TextureHelper.GetTexture(server.Url + "/img/none/none.png", 0, 0, null, (err) => error = err);
         Assert.True(Player.RunUntil(() => error != null, 10));
     }
@@ -151,6 +155,14 @@ public class ServicesTests : ScriptTest
         Assert.Null(PlayerPrefsHelper.GetString("never"));
         PlayerPrefsHelper.SaveString("kept", "value");
         Assert.Equal("value", PlayerPrefsHelper.GetString("kept"));
+
+        string dir = Application.persistentDataPath + "/files/json";
+        FileHelper.CreateDirectory(dir);
+        Assert.True(Directory.Exists(dir));
+        File.WriteAllText(dir + "/paths.json", "{}");
+        Assert.Equal("{}", FileHelper.ReadStreamFromResources(dir, "paths.json"));
+        string copied = FileHelper.CopyFromResourcesToFile(dir + "/audio.json", "Jsons/AudioClipPathJson");
+        Assert.Equal(copied, FileHelper.CopyFromResourcesToFile(dir + "/audio.json", "Jsons/AudioClipPathJson"));
     }
 
     [Fact]

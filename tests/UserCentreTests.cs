@@ -91,8 +91,9 @@ public class UserCentreTests : AppTest
         object shared = null;
         Notification.getSingleton().AddObserver(GameConstant.WECHAT_SHARE_RESULT, o => shared = o);
         Player.Click("UserCenterPage(Clone)/MicroRecordBtn");
+        Player.RunUntil(() => false, 1);
         Player.Click("UserCenterPage(Clone)/StopRecordBtn");
-        Assert.Contains(GameObject.Find("AudioSourceContent").GetComponentsInChildren<AudioSource>(), s => s.clip != null && s.clip.name == "Test" && s.isPlaying);
+        Assert.Contains(GameObject.Find("AudioSourceContent").GetComponentsInChildren<AudioSource>(), s => s.clip != null && s.clip.name == "Test" && s.isPlaying && s.clip.length < 2);
         Player.Click("UserCenterPage(Clone)/ShareURlBtn");
         Assert.True(Player.RunUntil(() => (string)shared == "0", 5));
     }

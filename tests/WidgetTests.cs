@@ -57,6 +57,11 @@ public class WidgetTests : ScriptTest
         Assert.True(Player.RunUntil(() => Order(choices.curContent) == "BCA", 2));
         Player.Click("Choices/LastBtn");
         Assert.True(Player.RunUntil(() => Order(choices.curContent) == "CAB", 2));
+        choices.VerticalMove = false;
+        choices.curContent.sizeDelta = new Vector2(300, 300);
+        choices.Init();
+        choices.NextPage();
+        Assert.True(Player.RunUntil(() => Order(choices.curContent) == "ABC", 2));
 
         ParentScrollRect stars = quiz.GetComponentInChildren<ParentScrollRect>();
         stars.content = (RectTransform)stars.transform.Find("Content");

@@ -168,7 +168,7 @@ namespace Tool
 				//创建数据
 				var data = new AudioClipData(audioCode, clip, source, callback, RecycleAudioClipData);
 				playingList.Add(data);
-				WaitAudioComplete(data);
+				WaitAudioComplete(data, delay);
 			}else{
 				LogHelper.LogWarning("Audio Clip is null name: {0}",audioCode);
 			}
@@ -195,22 +195,22 @@ namespace Tool
 		}
 
 		// 等待播完释放
-		private void WaitAudioComplete(AudioClipData data)
+		private void WaitAudioComplete(AudioClipData data, float delay)
 		{
 			if (data.Source.loop == false)
 			{
-				FastCoroutine.getSingleton().AddCoroutine(AudioOnComplete(data),false);
+				FastCoroutine.getSingleton().AddCoroutine(AudioOnComplete(data, delay),false);
 			}
 		}
 
-		IEnumerator AudioOnComplete(AudioClipData data)
+		IEnumerator AudioOnComplete(AudioClipData data, float delay)
 		{
 			if (data != null)
 			{
-				var li = new WaitForSeconds(data.Clip.length);
+				var li = new WaitForSeconds(delay + data.Clip.length);
 				yield return li;
 				LogHelper.Log("AudioOnComplete name:{0}", data.Key);
-				if (data != null)
+				if (playingList.Contains(data))
 				{
 					data.Release();
 					data = null;
@@ -279,10 +279,14 @@ namespace Tool
 		public void Clear()
 		{
 			if (AudioSourcePool != null)
-				AudioSourcePool.Clear();
+				while (AudioSourcePool.Count > 0)
+					UnityEngine.Object.Destroy(AudioSourcePool.Dequeue().gameObject);
 
 			if (playingList != null)
+			{
+				playingList.ForEach(data => UnityEngine.Object.Destroy(data.Source.gameObject));
 				playingList.Clear();
+			}
 		}
 
 		public class AudioClipData{

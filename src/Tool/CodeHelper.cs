@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Security.Cryptography;
 using System.Text;
 using LitJson;
@@ -33,7 +34,14 @@ namespace Tool
             {
                 return null;
             }
-            return data[key];
+            try
+            {
+                return data[key];
+            }
+            catch (KeyNotFoundException)
+            {
+                return null;
+            }
         }
 
         public static string[] GetStringArrayJsonValue(JsonData data, string key)

@@ -164,7 +164,7 @@ namespace Tool
                 while (Mathf.Abs(deltaMoveAmount) < cellSize)//未移动满一个格子时继续
                 {
                     deltaMoveAmount += deltaMove;
-                    p.delta = new Vector2(0, deltaMove);
+                    p.delta = VerticalMove ? new Vector2(0, deltaMove) : new Vector2(deltaMove, 0);
                     //分步把格子移动过去
                     OnDrag(p);
                     yield return new WaitForSeconds(0.01f);
@@ -176,13 +176,13 @@ namespace Tool
 
         public void LastPage()
         {
-            if (curContent.rect.height > parentSize)
+            if ((VerticalMove ? curContent.rect.height : curContent.rect.width) > parentSize)
                 StartCoroutine(DeltaMove(1, 0.2f, BtnScrollItemCount));
         }
 
         public void NextPage()
         {
-            if (curContent.rect.height > parentSize)
+            if ((VerticalMove ? curContent.rect.height : curContent.rect.width) > parentSize)
                 StartCoroutine(DeltaMove(-1, 0.2f, BtnScrollItemCount));
         }
     }

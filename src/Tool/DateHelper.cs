@@ -233,7 +233,7 @@ namespace Tool
 
         public static string GetTime00_00FromSecond(float second)
         {
-            return string.Format("{0}:{1}", Mathf.Floor(second / 60).ToString("00"), (second % 60).ToString("00"));
+            return string.Format("{0}:{1}", Mathf.Floor(second / 60).ToString("00"), Mathf.Floor(second % 60).ToString("00"));
         }
     }
 

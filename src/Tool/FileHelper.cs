@@ -50,7 +50,7 @@ namespace Tool
 			if (!isDirectoryExists(directoryPath))
 			{
 				string[] _fileDirList = directoryPath.Split('/');
-				string _path = string.Empty;
+				string _path = directoryPath.StartsWith("/") ? "/" : string.Empty;
 				for (int i = 0; i < _fileDirList.Length; i++)
 				{
 					if (string.IsNullOrEmpty(_fileDirList[i]))
@@ -113,11 +113,11 @@ namespace Tool
 		/// <returns></returns>
 		public static string ReadStreamFromResources(string dirPath, string subPath)
 		{
+			string fullPath = string.Format("{0}/{1}", dirPath, subPath);
 			if (subPath.Contains("."))
 			{
 				subPath = subPath.Remove(subPath.IndexOf('.'));
 			}
-			string fullPath = string.Format("{0}/{1}", dirPath, subPath);
 			if (isFileExists(fullPath))
 			{
 				return ReadStream(fullPath);
@@ -321,13 +321,14 @@ namespace Tool
 		/// <param name="callback"></param>
 		public static IEnumerator ReadByWWW(string filePath, Action<string> callback)
 		{
-			if (filePath.Contains(UnityEngine.Application.streamingAssetsPath))
+			if (Application.platform == RuntimePlatform.Android && filePath.Contains(UnityEngine.Application.streamingAssetsPath))
 			{
 				filePath = filePath.Replace(Application.streamingAssetsPath, string.Format("{0}{1}{2}", "jar:file://", Application.dataPath, "!/assets"));
 			}
 			var www = new WWW(filePath);
 			yield return www;
 			callback(www.text);
+			www.Dispose();
 		}  
 		#endregion
 
@@ -526,11 +527,11 @@ namespace Tool
 			StringBuilder _stringBuilder = new StringBuilder();
 			while ((_line = _streamReader.ReadLine()) != null)
 			{
-				_stringBuilder.Append(_line);
+				_stringBuilder.Append(_line).Append('\n');
 			}
 			_streamReader.Close();
 			_streamReader.Dispose();
-			return _stringBuilder.ToString();
+			return _stringBuilder.Length > 0 ? _stringBuilder.ToString(0, _stringBuilder.Length - 1) : string.Empty;
 		} 
 		#endregion
 

@@ -96,7 +96,7 @@ namespace Tool
                                 processList[index] = value;
                                 subResProcessValue += value;
 
-                                if (processCallback != null) processCallback(subResProcessValue / 2f);
+                                if (processCallback != null) processCallback(subResProcessValue / hotfixData.resource_count / 2f);
                             }, 0);
                         }
                     }, failedCallback);

@@ -31,7 +31,17 @@ namespace Tool
 
         public void StopMicrophone()
         {
+            int position = Microphone.GetPosition(null);
             Microphone.End(null);
+            //只保留已录下的部分
+            if (recordClip != null && position > 0)
+            {
+                float[] samples = new float[position * recordClip.channels];
+                recordClip.GetData(samples, 0);
+                AudioClip clip = AudioClip.Create(recordClip.name, position, recordClip.channels, recordClip.frequency, false);
+                clip.SetData(samples, 0);
+                recordClip = clip;
+            }
             stopCallback?.Invoke(recordClip);
             stopCallback = null;
         }

@@ -44,7 +44,7 @@ namespace Tool
                 {
                     this.GoalIndex = 0;
                 }
-                this.itemDatalist = data;
+                this.itemDatalist = new List<object>(data);
                 this.ItemUpdateAction = updateMethod;
                 this.Init();
             }
@@ -166,7 +166,7 @@ namespace Tool
 
         public void OnDrop(PointerEventData data)
         {
-            if (curContent)
+            if (curContent && this.itemDatalist != null)
             {
                 float pos=curContent.anchoredPosition.y;
                 RectTransform rctTmpTransfrom = this.curContent;

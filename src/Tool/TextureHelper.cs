@@ -37,12 +37,15 @@ namespace Tool
                     if (string.IsNullOrEmpty(url))
                     {
                         LogHelper.LogError("GetTexturePro url is empty", new string[0]);
-                        ErrorCallback("url is null");
+                        if (ErrorCallback != null)
+                        {
+                            ErrorCallback("url is null");
+                        }
                         return;
                     }
-                    if (!FileHelper.CheckDirExist(savepath))
+                    if (!FileHelper.CheckDirExist(StringConstant.TextureDirPath))
                     {
-                        FileHelper.CreateDirectory(savepath);
+                        FileHelper.CreateDirectory(StringConstant.TextureDirPath);
                     }
                     if (StringConstant.IsDevelopmentEnvironment)
                     {
@@ -56,7 +59,7 @@ namespace Tool
                 Singleton<DownloadManager>.getSingleton().DownloadAndGetFile(url, savepath, null, delegate (byte[] data)
                 {
                     tex2 = new Texture2D((int)width, (int)height);
-                    tex2.LoadImage(data);
+                    tex2 = LoadImage(tex2, data, false);
                     Singleton<CacheManager>.getSingleton().AddCacheofObject("Texture", url, tex2);
                     if (tex2 != null)
                     {
@@ -67,7 +70,10 @@ namespace Tool
                     }
                     else
                     {
-                        ErrorCallback("Got Texture is Null");
+                        if (ErrorCallback != null)
+                        {
+                            ErrorCallback("Got Texture is Null");
+                        }
                     }
                 }, ErrorCallback, 30f, 3);
             }

@@ -5,6 +5,15 @@ namespace UnityEngine
     {
         /// Seconds; placeholder clips last one second.
         public float length { get; internal set; } = 1;
+        public int channels { get; internal set; } = 1;
+        public int frequency { get; internal set; } = 44100;
+
+        public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool stream) => new AudioClip { name = name, length = (float)lengthSamples / frequency, channels = channels, frequency = frequency };
+
+        /// Silence: the samples stay zero.
+        public bool GetData(float[] data, int offsetSamples) => true;
+
+        public bool SetData(float[] data, int offsetSamples) => true;
     }
 
     public sealed class AudioSource : Behaviour
@@ -30,10 +39,21 @@ namespace UnityEngine
     /// This machine has no microphone: a recording is a silent clip of the asked length.
     public static class Microphone
     {
-        public static AudioClip Start(string deviceName, bool loop, int lengthSec, int frequency) => new AudioClip { length = lengthSec };
+        static AudioClip recording;
+        static float startTime;
+
+        public static AudioClip Start(string deviceName, bool loop, int lengthSec, int frequency)
+        {
+            startTime = Time.time;
+            return recording = new AudioClip { length = lengthSec, frequency = frequency };
+        }
+
+        /// Samples recorded so far; 0 when not recording (ended, or a clip that is not looped is full).
+        public static int GetPosition(string deviceName) => recording == null || Time.time - startTime >= recording.length ? 0 : (int)((Time.time - startTime) * recording.frequency);
 
         public static void End(string deviceName)
         {
+            recording = null;
         }
     }
 

@@ -62,7 +62,8 @@ public class VideoTests : AppTest
     public void AVideoPlaysWithItsControlsAndBackClosesIt()
     {
         Play("302", "影子去哪了");
-        Assert.True(Player.RunUntil(() => string.CompareOrdinal(Played(), "00:01") >= 0, 5));
+        // past the start, when the controls are held for a moment
+        Assert.True(Player.RunUntil(() => string.CompareOrdinal(Played(), "00:02") >= 0, 5));
         Assert.True(Reported("POST /web/v1.0/user/parent/video/status 200"));
         VideoPlayerWithController video = GameObject.Find("Videoplayer").GetComponent<VideoPlayerWithController>();
         video.Controller.BufferedValueBar.type = UnityEngine.UI.Image.Type.Filled;

@@ -1,7 +1,11 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Reflection;
+using System.Threading;
+using System.Threading.Tasks;
 using Core;
 using UnityEngine;
 using Xunit;
@@ -70,6 +74,34 @@ public abstract class AppTest : IDisposable
         Start();
         Await(" HomePage");
         return user;
+    }
+
+    /// <summary>A server on a free loopback port: its n-th request (from 1) is answered by answer(n, stream).</summary>
+    protected static TcpListener Serve(Func<int, Stream, Task> answer)
+    {
+        TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+        listener.Start();
+        int count = 0;
+        Task.Run(async () =>
+        {
+            while (true)
+            {
+                TcpClient client = await listener.AcceptTcpClientAsync();
+                int n = Interlocked.Increment(ref count);
+                _ = Task.Run(async () =>
+                {
+                    using (client)
+                    {
+                        StreamReader reader = new StreamReader(client.GetStream());
+                        while (!string.IsNullOrEmpty(await reader.ReadLineAsync()))
+                        {
+                        }
+                        await answer(n, client.GetStream());
+                    }
+                });
+            }
+        });
+        return listener;
     }
 
     /// <summary>Runs the player loop until the screen shows the text.</summary>

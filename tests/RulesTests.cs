@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Net;
 using System.Net.Sockets;
 using System.Text;
 using System.Threading.Tasks;
@@ -65,14 +64,7 @@ public class RulesTests : AppTest
         Assert.Equal("2", answer.GetStringFromResult("type"));
 
         // a server that leaves the first request unanswered and answers the second
-        using TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
-        listener.Start();
-        Task.Run(() =>
-        {
-            using TcpClient stalled = listener.AcceptTcpClient(), again = listener.AcceptTcpClient();
-            again.GetStream().Read(new byte[4096], 0, 4096);
-            again.GetStream().Write(Encoding.ASCII.GetBytes("HTTP/1.1 200 OK\r\nContent-Length: 2\r\nConnection: close\r\n\r\nok"));
-        });
+        using TcpListener listener = Serve((n, stream) => n == 1 ? Task.Delay(20000) : stream.WriteAsync(Encoding.ASCII.GetBytes("HTTP/1.1 200 OK\r\nContent-Length: 2\r\nConnection: close\r\n\r\nok")).AsTask());
         string text = null;
         HttpWrapper.getSingleton().HttpRequest("http://" + listener.LocalEndpoint + "/web/v1.0/app/check", false, false, (resp) => text = resp, (err) => error = err, null, 1);
         Assert.True(Player.RunUntil(() => text != null, 15), error);

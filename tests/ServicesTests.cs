@@ -5,7 +5,6 @@ using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
-using System.Threading;
 using System.Threading.Tasks;
 using ApplicationManager;
 using Core;
@@ -117,34 +116,6 @@ public class ServicesTests : ScriptTest
         DownloadManager.getSingleton().HTTPRequestDownLoad(server.Url + "/files/none.mp4", Application.persistentDataPath + "/none.mp4", null, null, (err) => error = err, 0);
         Assert.True(Player.RunUntil(() => error != null, 10));
         Assert.Equal(5, Requests("GET /files/none.mp4 404"));
-    }
-
-    /// <summary>A file server on a free loopback port: its n-th request (from 1) is answered by answer(n, stream).</summary>
-    private static TcpListener Serve(Func<int, Stream, Task> answer)
-    {
-        TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
-        listener.Start();
-        int count = 0;
-        Task.Run(async () =>
-        {
-            while (true)
-            {
-                TcpClient client = await listener.AcceptTcpClientAsync();
-                int n = Interlocked.Increment(ref count);
-                _ = Task.Run(async () =>
-                {
-                    using (client)
-                    {
-                        StreamReader reader = new StreamReader(client.GetStream());
-                        while (!string.IsNullOrEmpty(await reader.ReadLineAsync()))
-                        {
-                        }
-                        await answer(n, client.GetStream());
-                    }
-                });
-            }
-        });
-        return listener;
     }
 
     private static string Url(TcpListener listener)

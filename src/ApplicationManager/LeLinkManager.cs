@@ -178,13 +178,20 @@ namespace ApplicationManager
                         SendLog("连接失败2");
                     }
                 });
-                Singleton<Notification>.getSingleton().RemoveObservers("LeLinkPlayerListener".GetHashCode());
-                Singleton<Notification>.getSingleton().AddObserver("LeLinkPlayerListener".GetHashCode(), s =>
-                {
-                    LeLinkePlayerListener((string)s);
-                });
+                ListenPlayer();
                 PluginWrap.LeLinkStartConnect(browseInfoindex);
             }, failedCallback);
+        }
+        /// <summary>
+        /// 监听投屏播放状态 只保留一个监听
+        /// </summary>
+        private void ListenPlayer()
+        {
+            Singleton<Notification>.getSingleton().RemoveObservers("LeLinkPlayerListener".GetHashCode());
+            Singleton<Notification>.getSingleton().AddObserver("LeLinkPlayerListener".GetHashCode(), s =>
+            {
+                LeLinkePlayerListener((string)s);
+            });
         }
         /// <summary>
         /// 终止连接
@@ -303,8 +310,7 @@ namespace ApplicationManager
             if (currentConnectedDeviceInfo!=null&&index == currentConnectedDeviceInfo.index)
             {
                 SendLog("当前设备已连接");
-                Singleton<Notification>.getSingleton().RemoveObservers("LeLinkPlayerListener".GetHashCode());
-                Singleton<Notification>.getSingleton().AddObserver("LeLinkPlayerListener".GetHashCode(), s => LeLinkePlayerListener((string)s));
+                ListenPlayer();
                 LinkURL = url;
                 PluginWrap.StartPlayer(0, url);
                 _projectionPlayer = new ProjectionPlayer(url);

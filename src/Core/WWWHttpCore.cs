@@ -182,8 +182,9 @@ namespace Core
                                 SendLog("SendWWW Time Out and retry count =" + retry, _w.url);
                                 retry -= 1;
                                 wy = wx;
-                                _w.Dispose();
-                                _w = new WWW(_w.url, data, header);
+                                WWW stalled = _w;
+                                _w = new WWW(stalled.url, data, header);
+                                stalled.Dispose();
                             }
                             else
                             {

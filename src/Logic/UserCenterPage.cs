@@ -100,7 +100,7 @@ namespace Logic
                         UsersexImage.sprite = LoginUserManager.getSingleton().User.GetSex() == (int)UserSex.None ? BoyImage.sprite : LoginUserManager.getSingleton().User.GetSex() == (int)UserSex.Male ? BoyImage.sprite : GirlImage.sprite;
 
                         var time = LoginUserManager.getSingleton().User.GetBirthday();
-                        AgeText.text = time == new DateTime(0) ? string.Empty : (DateTime.Now.Year - time.Year - (DateTime.Now < time.AddYears(DateTime.Now.Year - time.Year) ? 1 : 0) + " 岁").ToString();
+                        AgeText.text = time == new DateTime(0) ? string.Empty : AgeOf(time);
                     }
                     catch
                     {
@@ -137,8 +137,16 @@ namespace Logic
 
         private void OnBirthdayChanged(object o)
         {
-            DateTime time = (DateTime)o;
-            AgeText.text = (DateTime.Now.Year - time.Year - (DateTime.Now < time.AddYears(DateTime.Now.Year - time.Year) ? 1 : 0) + " 岁").ToString();
+            AgeText.text = AgeOf((DateTime)o);
+        }
+
+        /// <summary>
+        /// 周岁 今年生日未到减一
+        /// </summary>
+        private static string AgeOf(DateTime birthday)
+        {
+            int age = DateTime.Now.Year - birthday.Year;
+            return (DateTime.Now < birthday.AddYears(age) ? age - 1 : age) + " 岁";
         }
 
         public override void Hiding()

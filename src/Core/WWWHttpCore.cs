@@ -159,29 +159,29 @@ namespace Core
             SendLog("SendWWW", _w.url);
             if (_w != null)
             {
-                float ww = 10f;
-                float wx = Time.time;
-                float wy = wx;
-                float wz = _w.progress;
+                float timeOut = 10f;
+                float curTime = Time.time;
+                float lastProgressTime = curTime;
+                float lastProgress = _w.progress;
                 while (!_w.isDone && string.IsNullOrEmpty(_w.error))
                 {
                     SendLog("www continue", _w.url);
-                    wx = Time.time;
-                    if (_w.progress != wz)
+                    curTime = Time.time;
+                    if (_w.progress != lastProgress)
                     {
-                        wy = wx;
-                        wz = _w.progress;
+                        lastProgressTime = curTime;
+                        lastProgress = _w.progress;
                     }
                     else
                     {
 
-                        if (wx - wy > ww)
+                        if (curTime - lastProgressTime > timeOut)
                         {
                             if (retry > 0)
                             {
                                 SendLog("SendWWW Time Out and retry count =" + retry, _w.url);
                                 retry -= 1;
-                                wy = wx;
+                                lastProgressTime = curTime;
                                 WWW stalled = _w;
                                 _w = new WWW(stalled.url, data, header);
                                 stalled.Dispose();

@@ -48,7 +48,7 @@ public class EditCountryPanel : BaseUIForm
         for (int i = 0; i < countryList.Count; i++)
         {
             //遍历初始化ALL
-            GameObject objGood = (GameObject) Instantiate(ItemPre, scrollRect.content);
+            GameObject objGood = Instantiate(ItemPre, scrollRect.content);
             UpdateItem(objGood, countryList[i]);
         }
 

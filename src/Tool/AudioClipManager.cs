@@ -207,8 +207,7 @@ namespace Tool
 		{
 			if (data != null)
 			{
-				var li = new WaitForSeconds(delay + data.Clip.length);
-				yield return li;
+				yield return new WaitForSeconds(delay + data.Clip.length);
 				LogHelper.Log("AudioOnComplete name:{0}", data.Key);
 				if (playingList.Contains(data))
 				{

@@ -59,9 +59,7 @@ namespace Tool
         //计算从1900年1月1日起的天数
         public static int coutDays(int _year, int _Mouth, int _day)
         {
-            int sum = 0;
-            sum = daysYear(1900, _year) + daysMouth(_year, _Mouth) + _day;
-            return sum;
+            return daysYear(1900, _year) + daysMouth(_year, _Mouth) + _day;
         }
         // 方法1--根据传入的年份1900---_year
         public static int daysYear(int yearOne, int yearTwo)

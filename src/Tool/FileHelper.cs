@@ -439,8 +439,7 @@ namespace Tool
 		{
 			if (CheckFileExist(path))
 			{
-				byte[] _bytes = File.ReadAllBytes(path);
-				return _bytes.Length;
+				return File.ReadAllBytes(path).Length;
 			}
 			return 0;
 		} 
@@ -597,9 +596,7 @@ namespace Tool
 		/// <returns></returns>
 		public static string GetStreammingAssetsPath(string fileName)
 		{
-			string result = string.Empty;
-			result = Application.streamingAssetsPath + "/" + fileName;
-			return result;
+			return Application.streamingAssetsPath + "/" + fileName;
 		} 
 		#endregion
 	}

@@ -179,9 +179,9 @@ namespace Tool
                 {
                     pos = rctTmpTransfrom.anchoredPosition.y;
                 }
-                float num2 = Mathf.Sign(pos) * (Mathf.RoundToInt((Mathf.Min(this.contentSize, Mathf.Abs(pos)) / this.cellSize)) * this.cellSize);
-                Vector2 endValue = this.VerticalMove ? new Vector2(0f, num2) : new Vector2(num2, 0f);
-                this.CurIndex = Mathf.RoundToInt((float) (pos / this.cellSize));
+                float snapPos = Mathf.Sign(pos) * (Mathf.RoundToInt((Mathf.Min(this.contentSize, Mathf.Abs(pos)) / this.cellSize)) * this.cellSize);
+                Vector2 endValue = this.VerticalMove ? new Vector2(0f, snapPos) : new Vector2(snapPos, 0f);
+                this.CurIndex = Mathf.RoundToInt(pos / this.cellSize);
                 if (this.CurIndex >= (this.itemDatalist.Count - 1))
                 {
                     this.CurIndex = this.itemDatalist.Count - 1;
@@ -207,14 +207,14 @@ namespace Tool
         {
             if (this.curContent != null)
             {
-                float num = this.VerticalMove ? data.delta.y : data.delta.x;
+                float deltaMove = this.VerticalMove ? data.delta.y : data.delta.x;
                 RectTransform content = this.curContent;
-                float num2 = this.VerticalMove ? content.anchoredPosition.y : content.anchoredPosition.x;
-                float num3 = num2 + num;
-                if ((num3 >= 0f) && (num3 <= (this.contentSize - this.cellSize)))
+                float pos = this.VerticalMove ? content.anchoredPosition.y : content.anchoredPosition.x;
+                float newPos = pos + deltaMove;
+                if ((newPos >= 0f) && (newPos <= (this.contentSize - this.cellSize)))
                 {
-                    this.curContent.anchoredPosition = this.VerticalMove ? new Vector2(0f, num3) : new Vector2(num3, 0f);
-                    this.deltaPos += num;
+                    this.curContent.anchoredPosition = this.VerticalMove ? new Vector2(0f, newPos) : new Vector2(newPos, 0f);
+                    this.deltaPos += deltaMove;
                 }
             }
         }

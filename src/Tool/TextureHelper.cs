@@ -147,7 +147,7 @@ namespace Tool
             Texture2D textureByIO = LoadByIO(path, width, height, true);
             if (textureByIO != null)
             {
-                Sprite sprite = Sprite.Create(textureByIO, new Rect(0f, 0f, (float)textureByIO.width, (float)textureByIO.height), new Vector2(0.5f, 0.5f));
+                Sprite sprite = Sprite.Create(textureByIO, new Rect(0f, 0f, textureByIO.width, textureByIO.height), new Vector2(0.5f, 0.5f));
                 textureByIO = null;
                 return sprite;
             }
@@ -156,8 +156,7 @@ namespace Tool
 
         public static Sprite TransTextureToSprite(Texture2D tex)
         {
-            Sprite sprite = Sprite.Create(tex, new Rect(0f, 0f, (float)tex.width, (float)tex.height), new Vector2(0.5f, 0.5f));
-            return sprite;
+            return Sprite.Create(tex, new Rect(0f, 0f, tex.width, tex.height), new Vector2(0.5f, 0.5f));
         }
 
         public static Texture2D GetTextureFrombyteData(byte[] data, float width, float height, bool compress = true)
@@ -168,25 +167,24 @@ namespace Tool
 
         public static Color HexToColor(string hex)
         {
-            byte num = byte.Parse(hex.Substring(0, 2), NumberStyles.HexNumber);
-            byte num2 = byte.Parse(hex.Substring(2, 2), NumberStyles.HexNumber);
-            byte num3 = byte.Parse(hex.Substring(4, 2), NumberStyles.HexNumber);
-            byte num4 = (hex.Length > 6) ? byte.Parse(hex.Substring(6, 2), NumberStyles.HexNumber) : byte.Parse("FF", NumberStyles.HexNumber);
-            float r = num / 255f;
-            float g = num2 / 255f;
-            float b = num3 / 255f;
-            float a = num4 / 255f;
+            byte red = byte.Parse(hex.Substring(0, 2), NumberStyles.HexNumber);
+            byte green = byte.Parse(hex.Substring(2, 2), NumberStyles.HexNumber);
+            byte blue = byte.Parse(hex.Substring(4, 2), NumberStyles.HexNumber);
+            byte alpha = (hex.Length > 6) ? byte.Parse(hex.Substring(6, 2), NumberStyles.HexNumber) : byte.Parse("FF", NumberStyles.HexNumber);
+            float r = red / 255f;
+            float g = green / 255f;
+            float b = blue / 255f;
+            float a = alpha / 255f;
             return new Color(r, g, b, a);
         }
 
         public static string ColorToHex(Color color)
         {
-            int num = Mathf.RoundToInt(color.r * 255f);
-            int num2 = Mathf.RoundToInt(color.g * 255f);
-            int num3 = Mathf.RoundToInt(color.b * 255f);
-            int num4 = Mathf.RoundToInt(color.a * 255f);
-            string str = string.Format("{0:X2}{1:X2}{2:X2}{3:X2}", new object[] { num, num2, num3, num4 });
-            return str;
+            int red = Mathf.RoundToInt(color.r * 255f);
+            int green = Mathf.RoundToInt(color.g * 255f);
+            int blue = Mathf.RoundToInt(color.b * 255f);
+            int alpha = Mathf.RoundToInt(color.a * 255f);
+            return string.Format("{0:X2}{1:X2}{2:X2}{3:X2}", new object[] { red, green, blue, alpha });
         }
 
         public static Texture2D LoadImage(Texture2D tex, byte[] bytes, bool compressed = true)

@@ -268,9 +268,7 @@ namespace ApplicationManager
         }
         public string CombineUrl(string suburl)
         {
-            string url = string.Empty;
-            url = string.Format("{0}{1}", StringConstant.HTTPRequestHead, suburl);
-            return url;
+            return string.Format("{0}{1}", StringConstant.HTTPRequestHead, suburl);
         }
 
         /// <summary>

@@ -45,13 +45,12 @@ namespace ApplicationManager
             {
                 if (!string.IsNullOrEmpty(this.registrationId))
                 {
-                    Action<string> action = callback;
-                    if (action == null)
+                    if (callback == null)
                     {
                     }
                     else
                     {
-                        action(this.registrationId);
+                        callback(this.registrationId);
                         return;
                     }
                 }
@@ -76,13 +75,12 @@ namespace ApplicationManager
                             this.registrationId = "unknown";
                         }
                     }
-                    Action<string> action = callback;
-                    if (action == null)
+                    if (callback == null)
                     {
                     }
                     else
                     {
-                        action(this.registrationId);
+                        callback(this.registrationId);
                     }
                 };
                 this.mobPush.getRegistrationId();

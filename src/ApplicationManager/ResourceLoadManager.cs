@@ -33,10 +33,10 @@ namespace ApplicationManager
             if ((this.AssetbundleDic != null) && (this.AssetbundleDic.ContainsKey(str) && this.AssetbundleDic[str].ContainsKey(name)))
             {
                 LogHelper.LogInfo("GetResourceFromAbDic name :{0}   type : {1} abName ={2}", new string[] { name, str, this.AssetbundleDic[str][name] });
-                T local = Singleton<AssetbundleManager>.getSingleton().GetObject<T>(this.AssetbundleDic[str][name], name);
-                if (local != null)
+                T obj = Singleton<AssetbundleManager>.getSingleton().GetObject<T>(this.AssetbundleDic[str][name], name);
+                if (obj != null)
                 {
-                    return local;
+                    return obj;
                 }
             }
             return default(T);
@@ -88,11 +88,11 @@ namespace ApplicationManager
             this.LoadJson(typeStr);
             if (this.ResourceDic.ContainsKey(typeStr) && this.ResourceDic[typeStr].ContainsKey(name))
             {
-                T obj2 = Resources.Load<T>(this.ResourceDic[typeStr][name]);
-                if (obj2 != null)
+                T obj = Resources.Load<T>(this.ResourceDic[typeStr][name]);
+                if (obj != null)
                 {
                     LogHelper.Log("从Resource中获取 name={0} 成功", new string[] { name });
-                    return obj2;
+                    return obj;
                 }
             }
             LogHelper.Log("从Resource中获取 name={0} 失败", new string[] { name });
@@ -104,15 +104,15 @@ namespace ApplicationManager
 
         public T LoadObject<T>(string name) where T: UnityEngine.Object
         {
-            T resourceFromAbDic = this.GetResourceFromAbDic<T>(name);
-            if (resourceFromAbDic != null)
+            T obj = this.GetResourceFromAbDic<T>(name);
+            if (obj != null)
             {
-                return resourceFromAbDic;
+                return obj;
             }
-            resourceFromAbDic = this.GetResourceFromResourceDic<T>(name);
-            if (resourceFromAbDic != null)
+            obj = this.GetResourceFromResourceDic<T>(name);
+            if (obj != null)
             {
-                return resourceFromAbDic;
+                return obj;
             }
             return default(T);
         }

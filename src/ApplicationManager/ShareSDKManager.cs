@@ -11,7 +11,7 @@ namespace ApplicationManager
     [Hotfix]
     public class ShareSDKManager : Singleton<ShareSDKManager>
     {
-        private ShareSDK sdk = UnityEngine.Object.Instantiate<GameObject>((UnityEngine.Object) Resources.Load("Prefabs/ShareSDKPre") as GameObject).GetComponent<ShareSDK>();
+        private ShareSDK sdk = UnityEngine.Object.Instantiate<GameObject>(Resources.Load("Prefabs/ShareSDKPre") as GameObject).GetComponent<ShareSDK>();
 
         public ShareSDKManager()
         {
@@ -171,7 +171,7 @@ namespace ApplicationManager
             {
                 if (this.sdk == null)
                 {
-                    this.sdk = UnityEngine.Object.Instantiate<GameObject>((UnityEngine.Object) Resources.Load("Prefabs/ShareSDKPre") as GameObject).GetComponent<ShareSDK>();
+                    this.sdk = UnityEngine.Object.Instantiate<GameObject>(Resources.Load("Prefabs/ShareSDKPre") as GameObject).GetComponent<ShareSDK>();
                     UnityEngine.Object.DontDestroyOnLoad(this.sdk.gameObject);
                 }
                 return this.sdk;

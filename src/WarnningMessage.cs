@@ -66,15 +66,15 @@ public class PromptWindowType
 
 public class MsgTransfer
 {
-    public class MsgType
+    public enum MsgType
     {
-        public const int JuSt_Font = 0;
+        JuSt_Font = 0
     }
 }
 
-public class WindowStyle
+public enum WindowStyle
 {
-    public const int Dialog = 1;
+    Dialog = 1
 }
 
 public class MessageWindowType

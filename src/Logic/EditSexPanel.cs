@@ -28,12 +28,12 @@ namespace Logic
         }
         private void BoyFun()
         {
-            LoginUserManager.getSingleton().User.SetSex(1);
+            LoginUserManager.getSingleton().User.SetSex((int)UserSex.Male);
             ClosePanel();
         }
         private void GirlFun()
         {
-            LoginUserManager.getSingleton().User.SetSex(2);
+            LoginUserManager.getSingleton().User.SetSex((int)UserSex.Female);
             ClosePanel();
         }
         public bool AddBtnListener(Button button, Action clickAction)

@@ -80,13 +80,13 @@ namespace Logic
             {
                 this.BackBtn.onClick.RemoveAllListeners();
 
-                this.BackBtn.onClick.AddListener((UnityEngine.Events.UnityAction) (() => this.BtnSelect()));
+                this.BackBtn.onClick.AddListener(() => this.BtnSelect());
             }
 
             if (GETNodeAgainBtn != null)
             {
                 this.GETNodeAgainBtn.onClick.RemoveAllListeners();
-                this.GETNodeAgainBtn.onClick.AddListener((UnityEngine.Events.UnityAction) (() => this.OnGetCaptchaBtnClicked()));
+                this.GETNodeAgainBtn.onClick.AddListener(() => this.OnGetCaptchaBtnClicked());
             }
 
             if (MainInput != null )

@@ -79,7 +79,7 @@ namespace Logic
             {
                 this.BackBtn.onClick.RemoveAllListeners();
 
-                this.BackBtn.onClick.AddListener((UnityEngine.Events.UnityAction) (() => this.BtnSelect()));
+                this.BackBtn.onClick.AddListener(() => this.BtnSelect());
             }
 
             this.CheckBindCondition();

@@ -267,8 +267,8 @@ namespace Logic
         private void BindResult(ApplicationManager.HttpWrapper.HttpMsg msg)
         {
             ApplicationManager.LoginUserManager.getSingleton().UpdateUserInfo(msg.result);
-            string aString = msg.result["union_id"].ToString();
-            if (aString != null && aString.Length > 0)
+            string unionid = msg.result["union_id"].ToString();
+            if (unionid != null && unionid.Length > 0)
             {
                 GetCaptchaText.text = "获取验证码";
                 ShowMsg("登录成功", callback: delegate
@@ -376,8 +376,8 @@ namespace Logic
 
         public void CheckNowNumber()
         {
-            string aString = Changestring[0] + Changestring[1] + Changestring[2] + Changestring[3];
-            OnBindBtnClicked(aString);
+            string code = Changestring[0] + Changestring[1] + Changestring[2] + Changestring[3];
+            OnBindBtnClicked(code);
         }
 
         public void ClearInputMsg()

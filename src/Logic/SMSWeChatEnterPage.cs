@@ -45,7 +45,7 @@ namespace Logic
 
         public void WeChatLogIn()
         {
-            WeChatLoginPage tmpWeChatLogInPage = (WeChatLoginPage)(object)UIManager.GetInstance().ShowAndGetUIForm(UIConstant.WeChatLoginPage);
+            WeChatLoginPage tmpWeChatLogInPage = (WeChatLoginPage)UIManager.GetInstance().ShowAndGetUIForm(UIConstant.WeChatLoginPage);
             // ReSharper disable once PossibleNullReferenceException
             tmpWeChatLogInPage.EnterByPhone();
         }

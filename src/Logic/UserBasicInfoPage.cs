@@ -70,7 +70,7 @@ namespace Logic
             });
             Notification.getSingleton().AddObserver(GameConstant.USER_SEX_CHANGED, (sex) =>
             {
-                SexText.text = (int)sex == 1 ? "男" : "女";
+                SexText.text = (int)sex == (int)UserSex.Male ? "男" : "女";
             });
         }
 

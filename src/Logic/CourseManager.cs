@@ -167,6 +167,14 @@ namespace Logic
             SendLogError("PostStartFailed");
 
             //服务器有问题了怎么办
+            AskToQuitCourse();
+        }
+
+        /// <summary>
+        /// 提示获取信息失败 确定后退出课程
+        /// </summary>
+        void AskToQuitCourse()
+        {
             Core.Singleton<MessageManager>.getSingleton().ShowMessageWindowSingleBtn(
                 PromptWindowType.WARN, string.Empty, "获取信息失败,需退出重试", "确定", true, QuitCourse);
         }
@@ -278,8 +286,7 @@ namespace Logic
 
         void OnModuleDownloadError(string error)
         {
-            Core.Singleton<MessageManager>.getSingleton().ShowMessageWindowSingleBtn(
-                PromptWindowType.WARN, string.Empty, "获取信息失败,需退出重试", "确定", true, QuitCourse);
+            AskToQuitCourse();
         }
 
         /// 先预热第一个模块
@@ -369,8 +376,7 @@ namespace Logic
 
         void OnPreloadError(string error)
         {
-            Core.Singleton<MessageManager>.getSingleton().ShowMessageWindowSingleBtn(
-                PromptWindowType.WARN, string.Empty, "获取信息失败,需退出重试", "确定", true, QuitCourse);
+            AskToQuitCourse();
         }
 
 
